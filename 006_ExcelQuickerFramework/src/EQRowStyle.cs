@@ -1,0 +1,50 @@
+using System;
+using Excel;
+using Office;
+
+namespace ExcelQuicker.Framework
+{
+	public class EQRowStyle : EQRangeBase
+	{
+		#region Private Members...
+
+		private EQDualCollection mRowsCollection = new EQDualCollection();
+
+		#endregion
+
+		#region Public Methods...
+
+		/// <summary>
+		/// Each row number maps to a style; rows are whole sheet rows, not offsets into a table.
+		/// </summary>
+		public void SetRowStyle(int rowIndex, EQStyleBase objEQStyleBase)
+		{
+			EQKit.CheckPosition(rowIndex);
+			mRowsCollection.Add(rowIndex, objEQStyleBase);
+		}
+
+		public void RemoveRowStyle()
+		{
+			mRowsCollection.RemoveAll();
+		}
+		#endregion
+
+		#region Output Method...
+
+		protected internal override void Output(Excel.Worksheet objWorksheet)
+		{
+			System.Collections.IEnumerator enumator = mRowsCollection.GetEnumerator();
+			while(enumator.MoveNext())
+			{
+				int key = (enumator.Current as EQDualValue).Key;
+				EQStyleBase objEQStyleBase 
+					= (EQStyleBase)(enumator.Current as EQDualValue).Value;
+				// Rows[key] selects the entire worksheet row, so the style spans every column.
+				Excel.Range objRange = (Excel.Range)objWorksheet.Rows[key, Missing];
+				objEQStyleBase.Output(objRange);
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,15 @@
+namespace Studio.Windows
+{
+    /// <summary>
+    /// Field order fixes the native layout used by each of the 50 buffer slots.
+    /// </summary>
+    public struct CHANGES_RECORD
+    {
+        public uint type;
+        public Studio.Windows.RECT rect;
+        public Studio.Windows.RECT origrect;
+        public Studio.Windows.POINT point;
+        public uint color;
+        public uint refcolor;
+    }
+}
