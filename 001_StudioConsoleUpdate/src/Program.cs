@@ -8,7 +8,7 @@ namespace Studio.Console.Update
         static void Main(string[] args)
         {
             Uri uri = new Uri("http://localhost:8888/");
-            var host = new ServiceHost(typeof(HelloService));
+            var host = new ServiceHost(typeof(HelloService), uri);
             host.Open();
 
             System.Console.WriteLine("Service started.");

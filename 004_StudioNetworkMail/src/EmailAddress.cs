@@ -53,9 +53,9 @@ namespace Studio.Network.Mail
             else
             {
                 string pattern = EMAIL_PATTERN;
-                if (pattern.StartsWith(@"^[")) pattern.Remove(0, 2);
-                if (pattern.EndsWith(@"$")) pattern.Substring(0, pattern.Length - 1);
-                string temp = string.Format(@"^[<{0}>$", pattern);
+                if (pattern.StartsWith(@"^[")) pattern = pattern.Remove(0, 2);
+                if (pattern.EndsWith(@"$")) pattern = pattern.Substring(0, pattern.Length - 1);
+                string temp = string.Format(@"<[{0}>", pattern);
                 Regex r = new Regex(temp);
                 Match m = System.Text.RegularExpressions.Regex.Match(address, temp);
                 if (m.Length <= 0) throw new ArgumentException();
