@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 need=""
-for package in mono-complete xvfb xauth util-linux gcc; do
+for package in mono-complete xvfb xauth util-linux gcc wamerican; do
     dpkg -s $package >/dev/null 2>&1 || need="$need $package"
 done
 if [ -n "$need" ]; then

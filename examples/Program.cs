@@ -1,6 +1,7 @@
 using System;
 using Studio.Foundation.Text;
 using Studio.Network.Mail;
+using Studio.Windows.WordBox;
 
 namespace Studio.Examples
 {
@@ -22,8 +23,13 @@ namespace Studio.Examples
                     Console.WriteLine("From: address {0}, display name {1}", email.From.Address, email.From.DisplayName);
                     Console.WriteLine(email);
                     return 0;
+                case "words":   // words <letters>: the listed words spelled from those letters
+                    WordGenius genius = new WordGenius();
+                    genius.Import(2, args[1].Length, true);
+                    Console.WriteLine(string.Join(" ", genius.RecognizePermutation(args[1])));
+                    return 0;
             }
-            Console.WriteLine("usage: Studio.Examples.exe text|mail ...");
+            Console.WriteLine("usage: Studio.Examples.exe text|mail|words ...");
             return 1;
         }
     }
