@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Studio.Windows.ImageBox;
 
 namespace Studio.Foundation.ImageBox
 {
