@@ -41,6 +41,7 @@ namespace Studio.Tests
         {
             context.Response.ContentType = contentType;
             context.Response.ContentLength64 = body.Length;
+            context.Response.KeepAlive = false;
             context.Response.Headers.Add("Set-Cookie", "back=2; path=/");
             context.Response.OutputStream.Write(body, 0, body.Length);
         }

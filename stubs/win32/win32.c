@@ -3,9 +3,13 @@
  * Studio.Windows.WinAPI imports, done on the X display (Xvfb here) through Xlib and libgdiplus.
  * Studio.Windows.dll.config maps user32.dll and gdi32.dll to this library under Mono.
  * Under Mono an HDC is a libgdiplus GpGraphics pointer, and a window handle an X window.
+ * Windows Forms draws through its own X connection and does not flush it after painting, where
+ * GDI would have drawn before BitBlt reads the screen; BitBlt syncs that connection first (found
+ * through Mono's embedding API) so that a copy shows what the program has drawn.
  */
 #include <stdlib.h>
 #include <string.h>
+#include <dlfcn.h>
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 
@@ -38,6 +42,27 @@ static Display *open_display(void)
     return display;
 }
 
+/* Sends and waits out what Windows Forms has drawn on its own connection (XplatUIX11.DisplayHandle). */
+static void sync_windows(void)
+{
+    void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    void *(*field_from_name)(void *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_get_field_from_name");
+    void *(*domain_get)(void) = dlsym(RTLD_DEFAULT, "mono_domain_get");
+    void *(*class_vtable)(void *, void *) = dlsym(RTLD_DEFAULT, "mono_class_vtable");
+    void (*static_value)(void *, void *, void *) = dlsym(RTLD_DEFAULT, "mono_field_static_get_value");
+    Display *forms = NULL;
+    void *image, *klass, *field, *vtable;
+    if (image_loaded && class_from_name && field_from_name && domain_get && class_vtable && static_value
+        && (image = image_loaded("System.Windows.Forms"))
+        && (klass = class_from_name(image, "System.Windows.Forms", "XplatUIX11"))
+        && (field = field_from_name(klass, "DisplayHandle"))
+        && (vtable = class_vtable(domain_get(), klass)))
+        static_value(vtable, field, &forms);
+    if (forms) XSync(forms, False);
+    XSync(display, False);
+}
+
 /* The screen's device context: a graphics on the root window, made once. */
 void *CreateDC(const char *driver, const char *device, const char *output, void *init)
 {
@@ -59,6 +84,7 @@ int BitBlt(void *dest, int x, int y, int width, int height, void *source, int sx
     int left = sx < 0 ? 0 : sx, top = sy < 0 ? 0 : sy;
     int right = sx + width > screen_width ? screen_width : sx + width;
     int bottom = sy + height > screen_height ? screen_height : sy + height;
+    sync_windows();
     if (right > left && bottom > top) {
         XImage *image = XGetImage(display, DefaultRootWindow(display), left, top,
                                   right - left, bottom - top, AllPlanes, ZPixmap);
