@@ -1,4 +1,7 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Studio.Windows.ImageBox;
 using Studio.Foundation.Text;
 using Studio.Network.Mail;
 using Studio.Windows.WordBox;
@@ -8,6 +11,7 @@ namespace Studio.Examples
     // One short example a library part: Studio.Examples.exe <part> <arguments>
     class Program
     {
+        [STAThread]
         static int Main(string[] args)
         {
             switch (args.Length > 0 ? args[0] : "")
@@ -28,9 +32,37 @@ namespace Studio.Examples
                     genius.Import(2, args[1].Length, true);
                     Console.WriteLine(string.Join(" ", genius.RecognizePermutation(args[1])));
                     return 0;
+                case "pick":    // pick: a window whose buttons open the pick dialogs of 007 and 003
+                    Application.Run(PickWindow());
+                    return 0;
             }
-            Console.WriteLine("usage: Studio.Examples.exe text|mail|words ...");
+            Console.WriteLine("usage: Studio.Examples.exe text|mail|words|pick ...");
             return 1;
+        }
+    
+        static Form PickWindow()
+        {
+            Form window = new Form { Text = "Pick", ClientSize = new Size(320, 240) };
+            Label label = new Label { Dock = DockStyle.Top, Text = "Pick a part of the screen." };
+            PictureBox picked = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+            Button pixEye = new Button { Dock = DockStyle.Bottom, Text = "PixEye.BeginPick" };
+            Button pickBox = new Button { Dock = DockStyle.Bottom, Text = "Studio.Foundation.ImageBox.PickBox" };
+            pixEye.Click += (s, e) =>
+            {
+                PixEye eye = new PixEye();
+                eye.BeginPick(window, true);
+                picked.Image = eye.Snapshot;
+                label.Text = string.Format("PixEye: {0}", new Rectangle(eye.Location, eye.Size));
+            };
+            pickBox.Click += (s, e) =>
+            {
+                Studio.Foundation.ImageBox.PickBox box = new Studio.Foundation.ImageBox.PickBox();
+                box.ShowDialog();
+                picked.Image = box.Selection;
+                label.Text = string.Format("PickBox: {0}", box.Rect);
+            };
+            window.Controls.AddRange(new Control[] { picked, label, pixEye, pickBox });
+            return window;
         }
     }
 }

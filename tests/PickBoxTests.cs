@@ -141,5 +141,37 @@ namespace Studio.Tests
                 Assert.False(box.Visible);
             }
         }
+    
+        // Types the name into the file dialog and presses its Save button.
+        static void SaveAs(Form dialog, string file)
+        {
+            Control[] all = Descendants(dialog).ToArray();
+            all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in Descendants(child)) yield return grandchild;
+            }
+        }
+
+        [Fact]
+        public void SaveImageWritesTheFormatOfTheExtension()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            Bitmap image = new Bitmap(3, 2);
+            image.SetPixel(1, 1, Red);
+            WhenShown(f => f.GetType().Name == "DialogForm", dialog => SaveAs(dialog, file));
+            Assert.True(PixEye.SaveImage(image));
+            using (Bitmap saved = new Bitmap(file))
+            {
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, saved.RawFormat);
+                Assert.Equal(Red.ToArgb(), saved.GetPixel(1, 1).ToArgb());
+            }
+        }
     }
 }
