@@ -1,7 +1,6 @@
 using System;
 using System.Data;
-using Office;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelQuicker.Framework
 {
@@ -22,7 +21,7 @@ namespace ExcelQuicker.Framework
 			Excel.Range theRange = null;
 			for (int i = 0; i < objEQTableBase.ColumnsDataType.Length; i++)
 			{
-				if (objEQTableBase.ColumnsDataType[i] == EQDataType.Text)
+				if (objEQTableBase.ColumnsDataType[i] == EQType.Text)
 				{
 					// Positions use ItemTop and ItemLeft of the table, not the passed range; for a
 					// pivot they point at the target sheet.

@@ -1,6 +1,5 @@
 using System;
-using Excel;
-using Office;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelQuicker.Framework
 {

@@ -476,7 +476,7 @@ namespace ExcelQuicker.Framework
                 mWorkbook.Close(false, null, null);
                 // Releasing the COM references lets the Excel process exit. Setting them to null
                 // makes a second Dispose do nothing.
-                Marshal.ReleaseComObject(mWorkbook);
+                if (Marshal.IsComObject(mWorkbook)) Marshal.ReleaseComObject(mWorkbook);
 
                 mWorkbook = null;
             }
@@ -485,7 +485,7 @@ namespace ExcelQuicker.Framework
             {
                 mApplication.Quit();
 
-                Marshal.ReleaseComObject(mApplication);
+                if (Marshal.IsComObject(mApplication)) Marshal.ReleaseComObject(mApplication);
                 mApplication = null;
 
             }

@@ -138,9 +138,8 @@ namespace ExcelQuicker.Framework
 				{
 					lngReduplicative ++;
 					objStringBuilder.Length = 0;
-					// This trims only the extension, so each counter is appended after the
-					// previous one: the second try is report23.xls, not report3.xls.
-					objStringBuilder.Append(strFullFileName.Substring(0 , strFullFileName.Length - FileExtension.Length));
+					// Starts again from the name without extension, so the next try is report3.xls.
+					objStringBuilder.Append(fileName.Substring(0 , fileName.Length - FileExtension.Length));
 				}
 			}
 			return objStringBuilder.ToString();

@@ -1,4 +1,4 @@
-using Excel;
+using Microsoft.Office.Interop.Excel;
 using System;
 
 namespace ExcelQuicker.Framework

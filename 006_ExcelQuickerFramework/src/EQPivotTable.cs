@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using System.Collections;
 
-using Excel;
-using Office;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelQuicker.Framework
 {

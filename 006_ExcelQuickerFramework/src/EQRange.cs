@@ -1,6 +1,5 @@
 using System;
-using Office;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelQuicker.Framework
 {

@@ -1,4 +1,4 @@
-using Excel;
+using Microsoft.Office.Interop.Excel;
 using System;
 
 namespace ExcelQuicker.Framework
@@ -407,9 +407,9 @@ namespace ExcelQuicker.Framework
 			style = null;
 			foreach(EQDualValue dv in this.mSpecialCellStyle)
 			{
-				// This unpacks the key built by SetCellStyle and adds TableTop, not ItemTop, so
-				// row 0 lands on the first header row whenever the table has headers.
-				cellRow = (int)(dv.Key / this.TableColumnsCount) + this.TableTop;
+				// This unpacks the key built by SetCellStyle and adds ItemTop, so row 0 is the
+				// first data row below any headers.
+				cellRow = (int)(dv.Key / this.TableColumnsCount) + this.ItemTop;
 				columnLoop = (int)(dv.Key % this.TableColumnsCount) + this.TableLeft;
 				style = dv.Value as EQStyleBase;
 				rng = objWorksheet.get_Range(

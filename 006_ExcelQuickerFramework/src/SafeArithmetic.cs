@@ -25,7 +25,7 @@ namespace ExcelQuicker.Framework{
         for(int j=objEQTableBase.ItemLeft;j<=right;j++){
           objCell=(Excel.Range)objWorksheet.Cells[i,j];
           //如果该列是字符型,则设置该单元格的格式为文本
-          if(objEQTableBase.ColumnsDataType[j]==ColumnType.StringType){
+          if(objEQTableBase.ColumnsDataType[j-objEQTableBase.ItemLeft]==EQType.Text){
             // The text format has to be set before the value. Otherwise Excel converts text such
             // as leading-zero codes into numbers.
             objCell.NumberFormatLocal="@";
