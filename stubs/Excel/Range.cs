@@ -53,9 +53,29 @@ namespace Microsoft.Office.Interop.Excel
                         yield return new[] { row, column };
         }
 
+        /// <summary>
+        /// Changes every cell of the range; a whole row is changed as a row (its format and the
+        /// cells it has), not cell by cell.
+        /// </summary>
         internal void Apply(Action<Cell> change)
         {
-            foreach (int[] p in Positions()) change(Worksheet.GetCell(p[0], p[1], true));
+            foreach (Area area in Areas)
+            {
+                if (area.Left == 1 && area.Right == Worksheet.MaxColumns)
+                {
+                    for (int row = area.Top; row <= area.Bottom; row++)
+                    {
+                        Cell format;
+                        if (!Worksheet.RowFormats.TryGetValue(row, out format)) Worksheet.RowFormats[row] = format = new Cell();
+                        change(format);
+                        foreach (KeyValuePair<long, Cell> cell in Worksheet.CellMap.Where(c => c.Key / 1000 == row)) change(cell.Value);
+                    }
+                    continue;
+                }
+                for (int row = area.Top; row <= area.Bottom; row++)
+                    for (int column = area.Left; column <= area.Right; column++)
+                        change(Worksheet.GetCell(row, column, true));
+            }
         }
 
         internal Cell TopLeft(bool create)

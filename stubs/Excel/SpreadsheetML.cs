@@ -189,10 +189,9 @@ namespace Microsoft.Office.Interop.Excel
         internal static void Write(Workbook workbook, string path)
         {
             Dictionary<string, string> styleIds = new Dictionary<string, string>();
-            List<XElement> styles = new List<XElement>();
             XElement root = new XElement(Ss + "Workbook",
                 new XAttribute(XNamespace.Xmlns + "o", O), new XAttribute(XNamespace.Xmlns + "x", X),
-                new XAttribute(XNamespace.Xmlns + "ss", Ss), new XAttribute(XNamespace.Xmlns + "sx", Sx));
+                new XAttribute(XNamespace.Xmlns + "ss", Ss), new XAttribute(XNamespace.Xmlns + "sx", Sx), new XAttribute("xmlns", Ss));
             XElement stylesElement = new XElement(Ss + "Styles", new XElement(Ss + "Style", new XAttribute(Ss + "ID", "Default"), new XAttribute(Ss + "Name", "Normal")));
             root.Add(stylesElement);
             foreach (Worksheet sheet in workbook.WorksheetList)
@@ -225,12 +224,16 @@ namespace Microsoft.Office.Interop.Excel
             foreach (int column in sheet.ColumnWidths.Keys.OrderBy(c => c))
                 table.Add(new XElement(Ss + "Column", new XAttribute(Ss + "Index", column),
                     new XAttribute(Ss + "Width", Worksheet.WidthInPoints(sheet.ColumnWidths[column]).ToString(Invariant))));
-            IEnumerable<int> rows = sheet.CellMap.Keys.Select(k => (int)(k / 1000)).Concat(sheet.RowHeights.Keys).Distinct().OrderBy(r => r);
+            IEnumerable<int> rows = sheet.CellMap.Keys.Select(k => (int)(k / 1000)).Concat(sheet.RowHeights.Keys)
+                .Concat(sheet.RowFormats.Keys).Distinct().OrderBy(r => r);
             foreach (int row in rows)
             {
                 XElement rowElement = new XElement(Ss + "Row", new XAttribute(Ss + "Index", row));
                 if (sheet.RowHeights.ContainsKey(row))
                     rowElement.Add(new XAttribute(Ss + "Height", sheet.RowHeights[row].ToString(Invariant)));
+                Cell rowFormat;
+                XElement rowStyle = sheet.RowFormats.TryGetValue(row, out rowFormat) ? StyleOf(rowFormat) : null;
+                if (rowStyle != null) rowElement.Add(new XAttribute(Ss + "StyleID", styleId(rowStyle)));
                 foreach (KeyValuePair<long, Cell> pair in sheet.CellMap.Where(c => c.Key / 1000 == row).OrderBy(c => c.Key))
                 {
                     int column = (int)(pair.Key % 1000);
@@ -336,6 +339,14 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     row = (int?)rowElement.Attribute(Ss + "Index") ?? row + 1;
                     if (rowElement.Attribute(Ss + "Height") != null) sheet.RowHeights[row] = (double)rowElement.Attribute(Ss + "Height");
+                    XElement rowStyle;
+                    string rowStyleId = (string)rowElement.Attribute(Ss + "StyleID");
+                    if (rowStyleId != null && styles.TryGetValue(rowStyleId, out rowStyle))
+                    {
+                        Cell rowFormat = new Cell();
+                        ReadStyle(rowStyle, rowFormat);
+                        sheet.RowFormats[row] = rowFormat;
+                    }
                     column = 0;
                     foreach (XElement cellElement in rowElement.Elements(Ss + "Cell"))
                     {

@@ -11,6 +11,8 @@ namespace Microsoft.Office.Interop.Excel
         internal const double DefaultColumnWidth = 8.43, DefaultRowHeight = 15;
 
         internal readonly Dictionary<long, Cell> CellMap = new Dictionary<long, Cell>();
+        /// <summary>The formatting of whole rows, which new cells in the row start with.</summary>
+        internal readonly Dictionary<int, Cell> RowFormats = new Dictionary<int, Cell>();
         internal readonly List<Area> Merges = new List<Area>();
         internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
         internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
@@ -64,6 +66,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             Worksheet copy = new Worksheet(Workbook, CopyName());
             foreach (KeyValuePair<long, Cell> cell in CellMap) copy.CellMap[cell.Key] = cell.Value.Clone();
+            foreach (KeyValuePair<int, Cell> row in RowFormats) copy.RowFormats[row.Key] = row.Value.Clone();
             copy.Merges.AddRange(Merges);
             foreach (KeyValuePair<int, double> w in ColumnWidths) copy.ColumnWidths[w.Key] = w.Value;
             foreach (KeyValuePair<int, double> h in RowHeights) copy.RowHeights[h.Key] = h.Value;
@@ -107,7 +110,9 @@ namespace Microsoft.Office.Interop.Excel
         {
             Cell cell;
             long key = Key(row, column);
-            if (!CellMap.TryGetValue(key, out cell) && create) CellMap[key] = cell = new Cell();
+            Cell rowFormat;
+            if (!CellMap.TryGetValue(key, out cell) && create)
+                CellMap[key] = cell = RowFormats.TryGetValue(row, out rowFormat) ? rowFormat.Clone() : new Cell();
             return cell;
         }
 
@@ -147,6 +152,11 @@ namespace Microsoft.Office.Interop.Excel
             {
                 RowHeights[r + count] = RowHeights[r];
                 RowHeights.Remove(r);
+            }
+            foreach (int r in RowFormats.Keys.Where(r => r >= row).OrderByDescending(r => r).ToList())
+            {
+                RowFormats[r + count] = RowFormats[r];
+                RowFormats.Remove(r);
             }
         }
     }
