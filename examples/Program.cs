@@ -32,11 +32,15 @@ namespace Studio.Examples
                     genius.Import(2, args[1].Length, true);
                     Console.WriteLine(string.Join(" ", genius.RecognizePermutation(args[1])));
                     return 0;
+                case "report":  // report: the report page of the framework, hosted in-process
+                    string site = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "web");
+                    Console.WriteLine(PageHost.Create(site).Process("Report.aspx", ""));
+                    return 0;
                 case "pick":    // pick: a window whose buttons open the pick dialogs of 007 and 003
                     Application.Run(PickWindow());
                     return 0;
             }
-            Console.WriteLine("usage: Studio.Examples.exe text|mail|words|pick ...");
+            Console.WriteLine("usage: Studio.Examples.exe text|mail|words|report|pick ...");
             return 1;
         }
     
