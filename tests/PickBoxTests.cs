@@ -40,8 +40,16 @@ namespace Studio.Tests
         internal static void WhenShown(Func<Form, bool> match, Action<Form> action)
         {
             Timer timer = new Timer { Interval = 200 };
+            int ticks = 0;
             timer.Tick += (s, e) =>
             {
+                if (++ticks > 150)
+                {
+                    // Gives up after 30 seconds: closing the dialogs lets the test fail, not hang.
+                    timer.Stop();
+                    foreach (Form modal in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) modal.Close();
+                    return;
+                }
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
                 if (form == null || !form.Visible) return;
                 timer.Stop();
