@@ -171,7 +171,7 @@ namespace Studio.Tests
             location.AddStyle(EQStyleFactory.AlignRight);
             sheet.Add(location);
             EQCell cell = new EQCell("text", 5, 2);
-            cell.BeforeOperationEvent = range => events.Add("cell before " + range.Row);
+            cell.BeforeOperationEvent = range => events.Add("cell before " + range.Top);
             cell.AfterOperationEvent = range => events.Add("cell after");
             EQRangeStyle style = new EQRangeStyle();
             style.Color = 3;
@@ -186,7 +186,7 @@ namespace Studio.Tests
             app.Add(sheet);
             ReportFile report = Output(app);
 
-            Assert.Equal(new[] { "workbook before", "sheet before Layout", "cell before 5", "style before", "style after", "cell after", "sheet after", "workbook after" }, events.ToArray());
+            Assert.Equal(new[] { "workbook before", "sheet before Layout", "cell before 60", "style before", "style after", "cell after", "sheet after", "workbook after" }, events.ToArray());
             XElement layout = report.Sheet("Layout");
             XElement options = layout.Element(ReportFile.X + "WorksheetOptions");
             Assert.NotNull(options.Element(ReportFile.X + "FreezePanes"));

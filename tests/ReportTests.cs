@@ -110,11 +110,11 @@ namespace Studio.Tests
             table.AddStyle(EQStyleFactory.AutoFitWidth);
             table.AddStyle(EQStyleFactory.BlackAndGrayBorder);
             EQMeasure measure = new EQMeasure();
-            measure.VerticalAlignment = Excel.XlVAlign.xlVAlignTop;
+            measure.VerticalAlignment = Excel.XlVAlign.xlVAlignCenter;
             table.AddStyle(measure);
             EQConditionalRangeStyle condition = new EQConditionalRangeStyle();
-            condition.Operator = Excel.XlFormatConditionOperator.xlGreater;
-            condition.Formula1 = "25";
+            condition.Operator = Excel.XlFormatConditionOperator.xlEqual;
+            condition.Formula1 = "30";
             condition.RangeStyle = EQStyleFactory.BackStyleBlue;
             table.AddStyle(condition);
             sheet.Add(table);
@@ -136,7 +136,7 @@ namespace Studio.Tests
             Assert.Equal("#FFFF00", report.StyleValue("Table", 3, 4, "Interior", "Color"));
             Assert.Equal("#008000", report.StyleValue("Table", 4, 4, "Interior", "Color"));
             Assert.Null(report.StyleValue("Table", 5, 3, "Interior", "Color"));
-            Assert.Equal("Top", report.StyleValue("Table", 5, 3, "Alignment", "Vertical"));
+            Assert.Equal("Center", report.StyleValue("Table", 5, 2, "Alignment", "Vertical"));
 
             XElement east = report.Cell("Table", 3, 3);
             Assert.Equal("East", report.Value("Table", 3, 3));
@@ -153,8 +153,8 @@ namespace Studio.Tests
             Assert.Contains(borders, b => (string)b.Attribute(ReportFile.Ss + "Position") == "Right" && (string)b.Attribute(ReportFile.Ss + "Weight") == "1");
             XElement conditional = sheetElement.Element(ReportFile.X + "ConditionalFormatting");
             Assert.Equal("R2C2:R6C4", conditional.Element(ReportFile.X + "Range").Value);
-            Assert.Equal("Greater", conditional.Descendants(ReportFile.X + "Qualifier").Single().Value);
-            Assert.Equal("25", conditional.Descendants(ReportFile.X + "Value1").Single().Value);
+            Assert.Equal("Equal", conditional.Descendants(ReportFile.X + "Qualifier").Single().Value);
+            Assert.Equal("30", conditional.Descendants(ReportFile.X + "Value1").Single().Value);
             Assert.Contains("background:#0000FF", (string)conditional.Descendants(ReportFile.X + "Format").Single().Attribute("Style"));
 
             Assert.Equal("002", report.Value("Table", 11, 3));

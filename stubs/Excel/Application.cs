@@ -54,8 +54,6 @@ namespace Microsoft.Office.Interop.Excel
             this.application = application;
         }
 
-        public int Count { get { return OpenList.Count; } }
-
         public Workbook Open(string Filename, object UpdateLinks, object ReadOnly, object Format, object Password,
             object WriteResPassword, object IgnoreReadOnlyRecommended, object Origin, object Delimiter,
             object Editable, object Notify, object Converter, object AddToMru)
@@ -87,9 +85,9 @@ namespace Microsoft.Office.Interop.Excel
             charts = new Charts(this);
         }
 
-        public Application Application { get; private set; }
-        public string FullName { get; private set; }
-        public Window Window { get; private set; }
+        internal Application Application { get; private set; }
+        internal string FullName { get; private set; }
+        internal Window Window { get; private set; }
         public Sheets Worksheets { get { return worksheets; } }
         public Charts Charts { get { return charts; } }
 
@@ -167,7 +165,7 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>
     /// The workbook's worksheets, 1-based.
     /// </summary>
-    public class Sheets : System.Collections.IEnumerable
+    public class Sheets
     {
         private readonly Workbook workbook;
 
@@ -192,11 +190,6 @@ namespace Microsoft.Office.Interop.Excel
             Worksheet sheet = new Worksheet(workbook, workbook.NewSheetName());
             workbook.AddBeforeActive(sheet);
             return sheet;
-        }
-
-        public System.Collections.IEnumerator GetEnumerator()
-        {
-            return workbook.WorksheetList.ToList().GetEnumerator();
         }
     }
 

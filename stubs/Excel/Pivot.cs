@@ -66,7 +66,7 @@ namespace Microsoft.Office.Interop.Excel
         internal Worksheet Sheet { get; private set; }
         internal int Top { get; private set; }
         internal int Left { get; private set; }
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
 
         public object PivotFields(object Index)
         {
@@ -178,7 +178,7 @@ namespace Microsoft.Office.Interop.Excel
 
         internal int Column { get; private set; }
         internal int Position { get; private set; }
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
 
         /// <summary>A field takes its place after the fields already given that orientation.</summary>
         public XlPivotFieldOrientation Orientation
@@ -190,11 +190,6 @@ namespace Microsoft.Office.Interop.Excel
                 Position = ++nextPosition;
                 table.Layout();
             }
-        }
-
-        public object get_Subtotals(object Index)
-        {
-            return subtotals[Convert.ToInt32(Index)];
         }
 
         public void set_Subtotals(object Index, object value)

@@ -27,8 +27,6 @@ namespace Microsoft.Office.Interop.Excel
         public Worksheet Worksheet { get; private set; }
         public Application Application { get { return Worksheet.Application; } }
         internal Area First { get { return Areas[0]; } }
-        public int Row { get { return First.Top; } }
-        public int Column { get { return First.Left; } }
 
         /// <summary>
         /// [row, column] relative to the range, 1-based; on Rows, [row, Missing] is a whole row.
@@ -142,12 +140,6 @@ namespace Microsoft.Office.Interop.Excel
             set { Apply(cell => cell.NumberFormat = (string)value); }
         }
 
-        public object NumberFormat
-        {
-            get { return NumberFormatLocal; }
-            set { NumberFormatLocal = value; }
-        }
-
         public Font Font { get { return new Font(this); } }
         public Interior Interior { get { return new Interior(this); } }
         public Borders Borders { get { return new Borders(this); } }
@@ -193,7 +185,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range Columns { get { return new Range(Worksheet, Areas, RangeKind.Columns); } }
         public Range Rows { get { return new Range(Worksheet, Areas, RangeKind.Rows); } }
-        public Range EntireRow { get { return new Range(Worksheet, new Area(First.Top, 1, First.Bottom, Worksheet.MaxColumns), RangeKind.Rows); } }
 
         /// <summary>
         /// Columns: each column's width becomes its longest text in the range (in characters).
@@ -354,12 +345,6 @@ namespace Microsoft.Office.Interop.Excel
             get { Cell cell = own ?? range.TopLeft(false); return cell == null ? null : cell.InteriorColorIndex; }
             set { Set(c => { c.InteriorColorIndex = Convert.ToInt32(value); c.InteriorColor = null; }); }
         }
-
-        public object Color
-        {
-            get { Cell cell = own ?? range.TopLeft(false); return cell == null ? null : cell.InteriorColor; }
-            set { Set(c => { c.InteriorColor = Convert.ToInt32(value); c.InteriorColorIndex = null; }); }
-        }
     }
 
     public class Borders
@@ -441,21 +426,21 @@ namespace Microsoft.Office.Interop.Excel
         internal Comment Clone()
         {
             Comment copy = (Comment)MemberwiseClone();
-            copy.Shape = (Shape)Shape.Clone();
+            copy.Shape = Shape.Clone();
             return copy;
         }
     }
 
-    public class Shape : ICloneable
+    public class Shape
     {
         public float Width { get; set; }
         public float Height { get; set; }
         public float Top { get; set; }
         public float Left { get; set; }
 
-        public object Clone()
+        internal Shape Clone()
         {
-            return MemberwiseClone();
+            return (Shape)MemberwiseClone();
         }
     }
 
@@ -495,10 +480,10 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         internal Range Range { get; private set; }
-        public XlFormatConditionType Type { get; private set; }
-        public XlFormatConditionOperator Operator { get; private set; }
-        public string Formula1 { get; private set; }
-        public string Formula2 { get; private set; }
+        internal XlFormatConditionType Type { get; private set; }
+        internal XlFormatConditionOperator Operator { get; private set; }
+        internal string Formula1 { get; private set; }
+        internal string Formula2 { get; private set; }
         public Font Font { get { return new Font(Format); } }
         public Interior Interior { get { return new Interior(Format); } }
     }

@@ -54,33 +54,24 @@ namespace Microsoft.Office.Interop.Excel
         private static readonly Dictionary<int, string> HAligns = new Dictionary<int, string>
         {
             { (int)XlHAlign.xlHAlignGeneral, "General" }, { (int)XlHAlign.xlHAlignLeft, "Left" },
-            { (int)XlHAlign.xlHAlignCenter, "Center" }, { (int)XlHAlign.xlHAlignRight, "Right" },
-            { (int)XlHAlign.xlHAlignFill, "Fill" }, { (int)XlHAlign.xlHAlignJustify, "Justify" },
-            { (int)XlHAlign.xlHAlignCenterAcrossSelection, "CenterAcrossSelection" }
+            { (int)XlHAlign.xlHAlignCenter, "Center" }, { (int)XlHAlign.xlHAlignRight, "Right" }
         };
         private static readonly Dictionary<int, string> VAligns = new Dictionary<int, string>
         {
-            { (int)XlVAlign.xlVAlignTop, "Top" }, { (int)XlVAlign.xlVAlignCenter, "Center" },
-            { (int)XlVAlign.xlVAlignBottom, "Bottom" }, { (int)XlVAlign.xlVAlignJustify, "Justify" }
+            { (int)XlVAlign.xlVAlignCenter, "Center" }
         };
         private static readonly Dictionary<int, string> LineStyles = new Dictionary<int, string>
         {
-            { (int)XlLineStyle.xlContinuous, "Continuous" }, { (int)XlLineStyle.xlDash, "Dash" },
-            { (int)XlLineStyle.xlDot, "Dot" }, { (int)XlLineStyle.xlDouble, "Double" },
-            { (int)XlLineStyle.xlLineStyleNone, "None" }
+            { (int)XlLineStyle.xlContinuous, "Continuous" }, { (int)XlLineStyle.xlLineStyleNone, "None" }
         };
         private static readonly Dictionary<int, string> Weights = new Dictionary<int, string>
         {
-            { (int)XlBorderWeight.xlHairline, "0" }, { (int)XlBorderWeight.xlThin, "1" },
-            { (int)XlBorderWeight.xlMedium, "2" }, { (int)XlBorderWeight.xlThick, "3" }
+            { (int)XlBorderWeight.xlThin, "1" }
         };
         private static readonly string[] Positions = { "Left", "Top", "Right", "Bottom" };
         private static readonly Dictionary<XlFormatConditionOperator, string> Qualifiers = new Dictionary<XlFormatConditionOperator, string>
         {
-            { XlFormatConditionOperator.xlBetween, "Between" }, { XlFormatConditionOperator.xlNotBetween, "NotBetween" },
-            { XlFormatConditionOperator.xlEqual, "Equal" }, { XlFormatConditionOperator.xlNotEqual, "NotEqual" },
-            { XlFormatConditionOperator.xlGreater, "Greater" }, { XlFormatConditionOperator.xlLess, "Less" },
-            { XlFormatConditionOperator.xlGreaterEqual, "GreaterOrEqual" }, { XlFormatConditionOperator.xlLessEqual, "LessOrEqual" }
+            { XlFormatConditionOperator.xlEqual, "Equal" }
         };
 
         private static string Lookup(Dictionary<int, string> names, object value)

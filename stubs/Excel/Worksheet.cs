@@ -94,16 +94,16 @@ namespace Microsoft.Office.Interop.Excel
             Workbook.Remove(this);
         }
 
+        /// <summary>The i-th embedded chart, 1-based.</summary>
         public object ChartObjects(object Index)
         {
-            if (Index == null || Index is System.Reflection.Missing) return ChartObjectList.ToArray();
             return ChartObjectList[Convert.ToInt32(Index) - 1];
         }
 
+        /// <summary>The sheet's pictures (Pictures(Missing)).</summary>
         public object Pictures(object Index)
         {
-            if (Index == null || Index is System.Reflection.Missing) return new Pictures(this);
-            return PictureList[Convert.ToInt32(Index) - 1];
+            return new Pictures(this);
         }
 
         internal Cell GetCell(int row, int column, bool create)
