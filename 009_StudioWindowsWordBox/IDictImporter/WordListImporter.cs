@@ -6,7 +6,7 @@ namespace Studio.Windows.IDictImporter
     // Imports the system word list, one word a line.
     public class WordListImporter : IImporter
     {
-        public static readonly string WordListFile = "/usr/share/dict/words";
+        private static readonly string WordListFile = "/usr/share/dict/words";
 
         private float _Progress;
 
