@@ -35,7 +35,7 @@ namespace Studio.Tests
 
         static EQApplication NewApplication()
         {
-            return new EQApplication(Path.Combine(ReportFile.Folder, Guid.NewGuid().ToString("N") + ".xls"));
+            return new EQApplication(ReportFile.NewName());
         }
 
         [Fact]
@@ -151,7 +151,7 @@ namespace Studio.Tests
         public void SheetLayoutImagesPanesBreaksAndEvents()
         {
             List<string> events = new List<string>();
-            string picture = Path.Combine(ReportFile.Folder, Guid.NewGuid().ToString("N") + ".png");
+            string picture = ReportFile.NewName(".png");
             using (Bitmap bitmap = new Bitmap(8, 4)) bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
 
             EQApplication app = NewApplication();

@@ -27,6 +27,12 @@ namespace Studio.Tests
 
         public static string Folder { get { return (string)configured; } }
 
+        // A new file name in the output folder.
+        public static string NewName(string extension = ".xls")
+        {
+            return Path.Combine(Folder, Guid.NewGuid().ToString("N") + extension);
+        }
+
         public readonly XElement Root;
 
         public ReportFile(string path)

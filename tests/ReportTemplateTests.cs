@@ -8,15 +8,10 @@ namespace Studio.Tests
 {
     public class ReportTemplateTests
     {
-        static string NewName()
-        {
-            return Path.Combine(ReportFile.Folder, Guid.NewGuid().ToString("N") + ".xls");
-        }
-
         // A template in the Excel stand-in's file format, one sheet a name with a bold title in A1.
         static string Template(params string[] sheets)
         {
-            string path = NewName();
+            string path = ReportFile.NewName();
             string xml = "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">"
                 + "<Styles><Style ss:ID=\"b\"><Font ss:Bold=\"1\"/></Style></Styles>";
             foreach (string sheet in sheets)
@@ -35,7 +30,7 @@ namespace Studio.Tests
         [Fact]
         public void OneTemplateSheetIsCopiedForEachWorksheet()
         {
-            EQApplication app = new EQApplication(NewName(), Template("T"), true);
+            EQApplication app = new EQApplication(ReportFile.NewName(), Template("T"), true);
             app.Add(Sheet("A"));
             app.Add(Sheet("B"));
             app.Add(Sheet("C"));
@@ -53,7 +48,7 @@ namespace Studio.Tests
         public void TemplateSheetsMatchWorksheetsOneToOne()
         {
             string template = Template("P", "Q");
-            EQApplication app = new EQApplication(NewName(), template, false);
+            EQApplication app = new EQApplication(ReportFile.NewName(), template, false);
             app.Add(Sheet("A"));
             app.Add(Sheet("B"));
             ReportFile report = new ReportFile((string)app.Output()[EQReportFormat.Excel]);
@@ -62,7 +57,7 @@ namespace Studio.Tests
             Assert.Equal("Title Q", report.Value("B", 1, 1));
             Assert.Equal("body B", report.Value("B", 2, 1));
 
-            EQApplication three = new EQApplication(NewName(), template, false);
+            EQApplication three = new EQApplication(ReportFile.NewName(), template, false);
             three.Add(Sheet("A"));
             three.Add(Sheet("B"));
             three.Add(Sheet("C"));
@@ -78,10 +73,10 @@ namespace Studio.Tests
             Assert.Equal("(EQ1007)Position 0 must be from 1 to 65534.", position.Message);
 
             string missing = Path.Combine(ReportFile.Folder, "missing.xls");
-            EQException template = Assert.Throws<EQException>(() => new EQApplication(NewName(), missing, true));
+            EQException template = Assert.Throws<EQException>(() => new EQApplication(ReportFile.NewName(), missing, true));
             Assert.Equal("(EQ1039)The template file " + missing + " does not exist.", template.Message);
 
-            string name = NewName();
+            string name = ReportFile.NewName();
             EQApplication app = new EQApplication(name);
             EQException twice = Assert.Throws<EQException>(() => app.AddOutputFile(name, EQReportFormat.Excel));
             Assert.Equal("(EQ1036)An output file of format Excel is already added.", twice.Message);

@@ -12,15 +12,10 @@ namespace Studio.Tests
 {
     public class ReportCellTests
     {
-        static string NewName(string extension = ".xls")
-        {
-            return Path.Combine(ReportFile.Folder, Guid.NewGuid().ToString("N") + extension);
-        }
-
         [Fact]
         public void CellsRangesAndCommentsOnNamedSheets()
         {
-            string name = NewName();
+            string name = ReportFile.NewName();
             EQApplication app = new EQApplication(name);
             EQWorksheet first = new EQWorksheet("First");
             first.Add(new EQCell("007", 1, 1));
@@ -58,7 +53,7 @@ namespace Studio.Tests
         [Fact]
         public void ExistingReportIsNeverOverwrittenAndHtmlIsReworked()
         {
-            string name = NewName();
+            string name = ReportFile.NewName();
             string stem = Path.Combine(Path.GetDirectoryName(name), Path.GetFileNameWithoutExtension(name));
             string[] saved = new string[3];
             for (int i = 0; i < 3; i++)
@@ -94,7 +89,7 @@ namespace Studio.Tests
         [Fact]
         public void TableWithHeadersStylesMergesFilterAndConditions()
         {
-            string name = NewName();
+            string name = ReportFile.NewName();
             EQApplication app = new EQApplication(name);
             EQWorksheet sheet = new EQWorksheet("Table");
             sheet.Add(new EQCell("below", 2, 8));

@@ -31,8 +31,8 @@ namespace Microsoft.Office.Interop.Excel
             int lastRow = 0, lastColumn = 0;
             foreach (long key in sheet.CellMap.Keys)
             {
-                lastRow = Math.Max(lastRow, (int)(key / 1000));
-                lastColumn = Math.Max(lastColumn, (int)(key % 1000));
+                lastRow = Math.Max(lastRow, Worksheet.RowOf(key));
+                lastColumn = Math.Max(lastColumn, Worksheet.ColumnOf(key));
             }
             foreach (Area merge in sheet.Merges)
             {

@@ -111,11 +111,13 @@ namespace Microsoft.Office.Interop.Excel
             List<PivotField> data = Oriented(XlPivotFieldOrientation.xlDataField).ToList();
             List<PivotField> columns = Oriented(XlPivotFieldOrientation.xlColumnField).ToList();
 
+            // Each record's combination of row field values, and the distinct ones in order of appearance.
+            string[] recordKeys = new string[records + 1];
             List<string> keys = new List<string>();
             Dictionary<string, int> first = new Dictionary<string, int>();
             for (int r = 1; r <= records; r++)
             {
-                string key = string.Join("\u0001", rows.Select(f => Range.Text(block[r, f.Column])));
+                string key = recordKeys[r] = string.Join("\u0001", rows.Select(f => Range.Text(block[r, f.Column])));
                 if (!first.ContainsKey(key)) { first[key] = r; keys.Add(key); }
             }
             int bodyRows = Math.Max(keys.Count, 1);
@@ -136,9 +138,8 @@ namespace Microsoft.Office.Interop.Excel
                     double sum = 0;
                     for (int r = 1; r <= records; r++)
                     {
-                        string key = string.Join("\u0001", rows.Select(f => Range.Text(block[r, f.Column])));
                         double value;
-                        if ((keys.Count == 0 || key == keys[i]) && block[r, field.Column] != null
+                        if ((keys.Count == 0 || recordKeys[r] == keys[i]) && block[r, field.Column] != null
                             && double.TryParse(Range.Text(block[r, field.Column]), System.Globalization.NumberStyles.Any,
                                 System.Globalization.CultureInfo.InvariantCulture, out value))
                             sum += value;

@@ -66,7 +66,7 @@ namespace Microsoft.Office.Interop.Excel
                         Cell format;
                         if (!Worksheet.RowFormats.TryGetValue(row, out format)) Worksheet.RowFormats[row] = format = new Cell();
                         change(format);
-                        foreach (KeyValuePair<long, Cell> cell in Worksheet.CellMap.Where(c => c.Key / 1000 == row)) change(cell.Value);
+                        foreach (KeyValuePair<long, Cell> cell in Worksheet.CellMap.Where(c => Worksheet.RowOf(c.Key) == row)) change(cell.Value);
                     }
                     continue;
                 }

@@ -215,7 +215,8 @@ namespace Microsoft.Office.Interop.Excel
             foreach (int column in sheet.ColumnWidths.Keys.OrderBy(c => c))
                 table.Add(new XElement(Ss + "Column", new XAttribute(Ss + "Index", column),
                     new XAttribute(Ss + "Width", Worksheet.WidthInPoints(sheet.ColumnWidths[column]).ToString(Invariant))));
-            IEnumerable<int> rows = sheet.CellMap.Keys.Select(k => (int)(k / 1000)).Concat(sheet.RowHeights.Keys)
+            ILookup<int, KeyValuePair<long, Cell>> cellsByRow = sheet.CellMap.ToLookup(c => Worksheet.RowOf(c.Key));
+            IEnumerable<int> rows = cellsByRow.Select(g => g.Key).Concat(sheet.RowHeights.Keys)
                 .Concat(sheet.RowFormats.Keys).Distinct().OrderBy(r => r);
             foreach (int row in rows)
             {
@@ -225,9 +226,9 @@ namespace Microsoft.Office.Interop.Excel
                 Cell rowFormat;
                 XElement rowStyle = sheet.RowFormats.TryGetValue(row, out rowFormat) ? StyleOf(rowFormat) : null;
                 if (rowStyle != null) rowElement.Add(new XAttribute(Ss + "StyleID", styleId(rowStyle)));
-                foreach (KeyValuePair<long, Cell> pair in sheet.CellMap.Where(c => c.Key / 1000 == row).OrderBy(c => c.Key))
+                foreach (KeyValuePair<long, Cell> pair in cellsByRow[row].OrderBy(c => c.Key))
                 {
-                    int column = (int)(pair.Key % 1000);
+                    int column = Worksheet.ColumnOf(pair.Key);
                     Cell cell = pair.Value;
                     // A cell covered by a merged area, other than its top-left one, is not written.
                     if (sheet.Merges.Any(m => m.Contains(row, column) && !(m.Top == row && m.Left == column))) continue;

@@ -121,6 +121,16 @@ namespace Microsoft.Office.Interop.Excel
             return (long)row * 1000 + column;
         }
 
+        internal static int RowOf(long key)
+        {
+            return (int)(key / 1000);
+        }
+
+        internal static int ColumnOf(long key)
+        {
+            return (int)(key % 1000);
+        }
+
         internal double ColumnWidth(int column)
         {
             double width;
@@ -142,10 +152,10 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Moves the rows from row on down by count rows.</summary>
         internal void InsertRows(int row, int count)
         {
-            List<KeyValuePair<long, Cell>> moved = CellMap.Where(c => c.Key / 1000 >= row).ToList();
+            List<KeyValuePair<long, Cell>> moved = CellMap.Where(c => RowOf(c.Key) >= row).ToList();
             foreach (KeyValuePair<long, Cell> cell in moved) CellMap.Remove(cell.Key);
             foreach (KeyValuePair<long, Cell> cell in moved)
-                CellMap[Key((int)(cell.Key / 1000) + count, (int)(cell.Key % 1000))] = cell.Value;
+                CellMap[Key(RowOf(cell.Key) + count, ColumnOf(cell.Key))] = cell.Value;
             for (int i = 0; i < Merges.Count; i++)
                 if (Merges[i].Top >= row) Merges[i] = Merges[i].Offset(count, 0);
             foreach (int r in RowHeights.Keys.Where(r => r >= row).OrderByDescending(r => r).ToList())
