@@ -24,8 +24,7 @@ namespace Studio.Windows.ImageBox {
         /// Replaces every pixel by its gray value in all three channels.
         /// </summary>
         public static Bitmap Gray(Bitmap Bmp, GrayMethod Method) {
-            byte[,] gray = GrayValues(Bmp, Method);
-            Transform(Bmp, (x, y) => gray[x, y]);
+            Transform(Bmp, gray => gray);
             return Bmp;
         }
 
@@ -33,8 +32,7 @@ namespace Studio.Windows.ImageBox {
         /// Pixels whose gray value reaches Threshold become white, the others black.
         /// </summary>
         public static Bitmap Thresholding(Bitmap Bmp, byte Threshold) {
-            byte[,] binary = BinaryArray(Bmp, Threshold, GrayMethod.Average);
-            Transform(Bmp, (x, y) => (byte)(binary[x, y] * 255));
+            Transform(Bmp, gray => (byte)(gray >= Threshold ? 255 : 0));
             return Bmp;
         }
 
@@ -105,20 +103,24 @@ namespace Studio.Windows.ImageBox {
             Bmp.UnlockBits(data);
             byte[,] gray = new byte[Bmp.Width, Bmp.Height];
             for (int y = 0; y < Bmp.Height; y++)
-                for (int x = 0; x < Bmp.Width; x++) {
-                    Color c = Color.FromArgb(pixels[y * Bmp.Width + x]);
-                    gray[x, y] = (byte)((c.R + c.G + c.B) / 3);
-                }
+                for (int x = 0; x < Bmp.Width; x++)
+                    gray[x, y] = GrayOf(pixels[y * Bmp.Width + x]);
             return gray;
         }
 
-        // Sets each pixel's three channels to the value given for it, keeping its alpha.
-        static void Transform(Bitmap Bmp, Func<int, int, byte> Value) {
+        // The average of the pixel's three channels.
+        static byte GrayOf(int argb) {
+            Color c = Color.FromArgb(argb);
+            return (byte)((c.R + c.G + c.B) / 3);
+        }
+
+        // Sets each pixel's three channels to the value given for its gray value, keeping its alpha.
+        static void Transform(Bitmap Bmp, Func<byte, byte> Value) {
             BitmapData data;
             int[] pixels = ReadPixels(Bmp, ImageLockMode.ReadWrite, out data);
             for (int y = 0; y < Bmp.Height; y++)
                 for (int x = 0; x < Bmp.Width; x++) {
-                    int v = Value(x, y);
+                    int v = Value(GrayOf(pixels[y * Bmp.Width + x]));
                     pixels[y * Bmp.Width + x] = (int)((uint)pixels[y * Bmp.Width + x] & 0xff000000u) | (v << 16) | (v << 8) | v;
                 }
             for (int y = 0; y < Bmp.Height; y++)
