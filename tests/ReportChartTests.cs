@@ -148,6 +148,83 @@ namespace Studio.Tests
         }
 
         [Fact]
+        public void EachChartOnASheetKeepsItsOwnTitleAndPlace()
+        {
+            EQApplication app = NewApplication();
+            EQWorksheet sheet = new EQWorksheet("Two");
+            EQTable left = new EQTable(Sales(), 1, 1);
+            EQColumnChart column = new EQColumnChart(EQColumnChartType.ColumnClustered);
+            column.LabelColumnIndex = 1;
+            column.AddDataColumnIndex(2, "Sales");
+            column.ChartTitle = "First";
+            column.Top = 10;
+            column.Left = 1;
+            column.Width = 300;
+            left.Chart = column;
+            sheet.Add(left);
+            EQTable right = new EQTable(Sales(), 1, 6);
+            EQPieChart pie = new EQPieChart(2, 1);
+            pie.ChartTitle = "Second";
+            pie.Top = 30;
+            pie.Left = 2;
+            pie.Width = 200;
+            right.Chart = pie;
+            sheet.Add(right);
+            app.Add(sheet);
+
+            XElement[] charts = Output(app).Sheet("Two").Elements(Sx + "Chart").ToArray();
+            Assert.Equal(new[] { "First", "Second" }, charts.Select(c => (string)c.Attribute(Sx + "Title")).ToArray());
+            Assert.Equal(new[] { (9 * 15.0).ToString(), (29 * 15.0).ToString() }, charts.Select(c => (string)c.Attribute(Sx + "Top")).ToArray());
+            Assert.Equal(new[] { "0", 48.0.ToString() }, charts.Select(c => (string)c.Attribute(Sx + "Left")).ToArray());
+            Assert.Equal(new[] { "300", "200" }, charts.Select(c => (string)c.Attribute(Sx + "Width")).ToArray());
+        }
+
+        [Fact]
+        public void PivotShowsCustomHeadersWhileFieldsKeepColumnNames()
+        {
+            EQApplication app = NewApplication();
+            EQWorksheet sheet = new EQWorksheet("Pivot");
+            EQPivotTable pivot = new EQPivotTable("Named", new[] { "Product", "Area", "Amount", "Expense" }, Sales(), 2, 1);
+            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlPageField;
+            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            pivot["Region"].PivotTableSelectionMode = EQPivotTableSelectionMode.LabelOnly;
+            EQRangeStyle bold = new EQRangeStyle();
+            bold.Bond = true;
+            pivot["Region"].Style = bold;
+            pivot["Sales"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlDataField;
+            sheet.Add(pivot);
+            app.Add(sheet);
+            ReportFile report = Output(app);
+
+            XElement table = report.Sheet("Pivot").Element(Sx + "PivotTable");
+            Dictionary<string, XElement> fields = table.Elements(Sx + "Field").ToDictionary(f => (string)f.Attribute(Sx + "Name"));
+            Assert.Equal("xlRowField", (string)fields["Area"].Attribute(Sx + "Orientation"));
+            Assert.Equal("xlHidden", (string)fields["Expense"].Attribute(Sx + "Orientation"));
+            Assert.Equal("Product", report.Value("Pivot", 2, 1));
+            Assert.Equal("Area", report.Value("Pivot", 4, 1));
+            Assert.Equal("1", report.StyleValue("Pivot", 4, 1, "Font", "Bold"));
+            Assert.Equal("Sum of Amount", report.Value("Pivot", 4, 2));
+        }
+
+        [Fact]
+        public void PivotThroughSafeArithmeticHasTheSameSums()
+        {
+            EQApplication app = NewApplication();
+            EQWorksheet sheet = new EQWorksheet("Safe");
+            EQPivotTable pivot = new EQPivotTable("SafePivot", Sales(), 2, 3);
+            pivot.BatchModeObject = new SafeArithmetic();
+            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlPageField;
+            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            pivot["Sales"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlDataField;
+            sheet.Add(pivot);
+            app.Add(sheet);
+            ReportFile report = Output(app);
+
+            Assert.Equal(new[] { "East", "30", "West", "30" },
+                new[] { report.Value("Safe", 5, 3), report.Value("Safe", 5, 4), report.Value("Safe", 6, 3), report.Value("Safe", 6, 4) });
+        }
+
+        [Fact]
         public void SheetLayoutImagesPanesBreaksAndEvents()
         {
             List<string> events = new List<string>();

@@ -87,5 +87,16 @@ namespace Studio.Tests
             EQException column = Assert.Throws<EQException>(() => new EQTable(table, 1, 1).SetColumnDataType("Nope", EQType.General));
             Assert.Equal("(EQ1024)Column Nope is not one of the columns Code,Region.", column.Message);
         }
+
+        [Fact]
+        public void DataGridOverADataViewGivesEQ1025()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Code");
+            System.Web.UI.WebControls.DataGrid grid = new System.Web.UI.WebControls.DataGrid();
+            grid.DataSource = table.DefaultView;
+            EQException error = Assert.Throws<EQException>(() => new EQTable(grid, 1, 1));
+            Assert.Equal("(EQ1025)ExcelQuicker.Framework.EQTable: the data source of the DataGrid is not a DataTable.", error.Message);
+        }
     }
 }

@@ -23,12 +23,11 @@ namespace ExcelQuicker.Framework
 			{
 				if (objEQTableBase.ColumnsDataType[i] == EQType.Text)
 				{
-					// Positions use ItemTop and ItemLeft of the table, not the passed range; for a
-					// pivot they point at the target sheet.
-					int colIndex = objEQTableBase.ItemLeft + i;
-					int rowEndIndex = objEQTableBase.ItemTop + objEQTableBase.Table.Rows.Count - 1;
+					// Positions start at the top-left cell of the passed range.
+					int colIndex = objRange.Column + i;
+					int rowEndIndex = objRange.Row + objEQTableBase.Table.Rows.Count - 1;
 					theRange = (Excel.Range)objWorksheet.get_Range(
-						objWorksheet.Cells[objEQTableBase.ItemTop, colIndex], objWorksheet.Cells[rowEndIndex, colIndex]);
+						objWorksheet.Cells[objRange.Row, colIndex], objWorksheet.Cells[rowEndIndex, colIndex]);
 					theRange.NumberFormatLocal = "@";
 				} 
 			}

@@ -179,9 +179,9 @@ namespace ExcelQuicker.Framework
 
             // Moves the chart sheet onto the worksheet as an embedded object.
             ch.Location(Excel.XlChartLocation.xlLocationAsObject, objWorksheet.Name);
-            // Takes the first chart object on the sheet, which is the new chart only when the
-            // sheet held no chart before.
-            Excel.ChartObject chartobject = (Excel.ChartObject)objWorksheet.ChartObjects(1);
+            // Takes the chart object just placed on the sheet, the last one.
+            Excel.ChartObject chartobject = (Excel.ChartObject)objWorksheet.ChartObjects(
+                ((Excel.ChartObjects)objWorksheet.ChartObjects(Missing)).Count);
 
             //设置标题
             chartobject.Chart.HasTitle = true;

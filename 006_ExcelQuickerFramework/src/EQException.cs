@@ -93,7 +93,6 @@ namespace ExcelQuicker.Framework
 			mCode = code;
 			string description = GetDescription(code);
 			mDescription = string.Format(description, (object[])msg);
-			mDescription = e.Message.ToString();
 		}
 
 		protected EQException(SerializationInfo info, StreamingContext context) : base(info, context)

@@ -51,6 +51,7 @@ namespace ExcelQuicker.Framework
 				throw new EQException("EQ1020", pivotFieldHeaders.Length.ToString(EQKit.ObjNumberFormatInfo), 
 					objDataTable.Columns.Count.ToString(EQKit.ObjNumberFormatInfo));
 			}
+			PivotFieldHeaders = pivotFieldHeaders;
 		}
 
 		#endregion
@@ -328,7 +329,7 @@ namespace ExcelQuicker.Framework
 			for (int i = 0; i < this.FieldCollection.Length; i++)
 			{
 				Excel.PivotField objXlPivotField 
-					= objPivotTable.PivotFields(this.FieldCollection[i].PivotFieldName) as Excel.PivotField;
+					= objPivotTable.PivotFields(this.PivotFieldHeaders[i]) as Excel.PivotField;
 				SetPivotFieldStyle(objXlPivotField, this.FieldCollection[i]);
 			}
 
@@ -345,7 +346,8 @@ namespace ExcelQuicker.Framework
 			while(enumator.MoveNext())
 			{
 				EQPivotField objField = enumator.Current as EQPivotField;
-				Excel.PivotField objXlPivotField = objPivotTable.PivotFields(objField.PivotFieldName) as Excel.PivotField;
+				Excel.PivotField objXlPivotField = objPivotTable.PivotFields(
+					this.PivotFieldHeaders[Array.IndexOf(this.TableColumnsName, objField.PivotFieldName)]) as Excel.PivotField;
 				objXlPivotField.Orientation = objField.PivotFieldOrientation;
 			}	
 		}

@@ -134,10 +134,8 @@ namespace ExcelQuicker.Framework
 			DataTable dt = null;
 			try
 			{
-				// The "as" cast gives null when the data source is not a DataTable. In that case
-				// TableColumnsCount throws a NullReferenceException further down, not the EQ1025
-				// wrapped here.
-				dt = objDataGrid.DataSource as DataTable;
+				// The cast throws when the data source is not a DataTable, wrapped here as EQ1025.
+				dt = (DataTable)objDataGrid.DataSource;
 			}
 			catch (Exception ae)
 			{

@@ -27,6 +27,8 @@ namespace Microsoft.Office.Interop.Excel
         public Worksheet Worksheet { get; private set; }
         public Application Application { get { return Worksheet.Application; } }
         internal Area First { get { return Areas[0]; } }
+        public int Row { get { return First.Top; } }
+        public int Column { get { return First.Left; } }
 
         /// <summary>
         /// [row, column] relative to the range, 1-based; on Rows, [row, Missing] is a whole row.

@@ -94,9 +94,10 @@ namespace Microsoft.Office.Interop.Excel
             Workbook.Remove(this);
         }
 
-        /// <summary>The i-th embedded chart, 1-based.</summary>
+        /// <summary>ChartObjects(Missing) is the collection, ChartObjects(i) the i-th embedded chart.</summary>
         public object ChartObjects(object Index)
         {
+            if (Index is System.Reflection.Missing) return new ChartObjects(this);
             return ChartObjectList[Convert.ToInt32(Index) - 1];
         }
 
