@@ -6,6 +6,8 @@
  * Windows Forms draws through its own X connection and does not flush it after painting, where
  * GDI would have drawn before BitBlt reads the screen; BitBlt syncs that connection first (found
  * through Mono's embedding API) so that a copy shows what the program has drawn.
+ * CreateDC starts GDI+ itself when nothing in the process has started it yet (the first try
+ * fails then), as the display's device context on Windows does not wait for GDI+.
  */
 #include <stdlib.h>
 #include <string.h>
@@ -16,8 +18,10 @@
 typedef void GpGraphics;
 typedef void GpImage;
 typedef int GpStatus;
+typedef struct { unsigned int version; void *debug_event_callback; int suppress_background_thread, suppress_external_codecs; } GdiplusStartupInput;
 #define PixelFormat32bppRGB 0x00022009
 
+GpStatus GdiplusStartup(unsigned long *token, const GdiplusStartupInput *input, void *output);
 GpStatus GdipCreateFromXDrawable_linux(Drawable drawable, Display *display, GpGraphics **graphics);
 GpStatus GdipCreateFromHDC(void *hdc, GpGraphics **graphics);
 GpStatus GdipCreateBitmapFromScan0(int width, int height, int stride, int format, unsigned char *scan0, GpImage **bitmap);
@@ -66,8 +70,12 @@ static void sync_windows(void)
 /* The screen's device context: a graphics on the root window, made once. */
 void *CreateDC(const char *driver, const char *device, const char *output, void *init)
 {
+    static const GdiplusStartupInput input = { 1, NULL, 0, 0 };
+    unsigned long token;
     if (!open_display()) return NULL;
-    if (!screen && GdipCreateFromXDrawable_linux(DefaultRootWindow(display), display, &screen) != 0)
+    if (!screen && GdipCreateFromXDrawable_linux(DefaultRootWindow(display), display, &screen) != 0
+        && (GdiplusStartup(&token, &input, NULL) != 0
+            || GdipCreateFromXDrawable_linux(DefaultRootWindow(display), display, &screen) != 0))
         screen = NULL;
     return screen;
 }
