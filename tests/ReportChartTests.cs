@@ -38,6 +38,15 @@ namespace Studio.Tests
             return new EQApplication(ReportFile.NewName());
         }
 
+        // Code as the page field, Region as the row field and Sales as the data field.
+        static EQPivotTable ByRegion(EQPivotTable pivot)
+        {
+            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlPageField;
+            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            pivot["Sales"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlDataField;
+            return pivot;
+        }
+
         [Fact]
         public void ChartsOnTables()
         {
@@ -106,15 +115,12 @@ namespace Studio.Tests
         {
             EQApplication app = NewApplication();
             EQWorksheet sheet = new EQWorksheet("Pivot");
-            EQPivotTable pivot = new EQPivotTable("SalesPivot", Sales(), 2, 1);
-            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlPageField;
-            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            EQPivotTable pivot = ByRegion(new EQPivotTable("SalesPivot", Sales(), 2, 1));
             pivot["Region"].PivotTableSelectionMode = EQPivotTableSelectionMode.LabelOnly;
             pivot["Region"].Subtotals.Sum = true;
             EQRangeStyle bold = new EQRangeStyle();
             bold.Bond = true;
             pivot["Region"].Style = bold;
-            pivot["Sales"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlDataField;
             pivot["Sales"].PivotTableSelectionMode = EQPivotTableSelectionMode.All;
             pivot.Chart = new EQPivotChart();
             pivot.Chart.Top = 10;
@@ -184,14 +190,11 @@ namespace Studio.Tests
         {
             EQApplication app = NewApplication();
             EQWorksheet sheet = new EQWorksheet("Pivot");
-            EQPivotTable pivot = new EQPivotTable("Named", new[] { "Product", "Area", "Amount", "Expense" }, Sales(), 2, 1);
-            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlPageField;
-            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            EQPivotTable pivot = ByRegion(new EQPivotTable("Named", new[] { "Product", "Area", "Amount", "Expense" }, Sales(), 2, 1));
             pivot["Region"].PivotTableSelectionMode = EQPivotTableSelectionMode.LabelOnly;
             EQRangeStyle bold = new EQRangeStyle();
             bold.Bond = true;
             pivot["Region"].Style = bold;
-            pivot["Sales"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlDataField;
             sheet.Add(pivot);
             app.Add(sheet);
             ReportFile report = Output(app);
@@ -211,11 +214,8 @@ namespace Studio.Tests
         {
             EQApplication app = NewApplication();
             EQWorksheet sheet = new EQWorksheet("Safe");
-            EQPivotTable pivot = new EQPivotTable("SafePivot", Sales(), 2, 3);
+            EQPivotTable pivot = ByRegion(new EQPivotTable("SafePivot", Sales(), 2, 3));
             pivot.BatchModeObject = new SafeArithmetic();
-            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlPageField;
-            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
-            pivot["Sales"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlDataField;
             sheet.Add(pivot);
             app.Add(sheet);
             ReportFile report = Output(app);
