@@ -186,6 +186,52 @@ namespace Studio.Tests
         }
 
         [Fact]
+        public void ChartOptionsReachTheLegendAndDataLabels()
+        {
+            EQApplication app = NewApplication();
+            EQWorksheet sheet = new EQWorksheet("Options");
+            EQTable plain = new EQTable(Sales(), 1, 1);
+            plain.Chart = new EQPieChart(2, 1);
+            sheet.Add(plain);
+            EQTable valued = new EQTable(Sales(), 1, 6);
+            EQPieChart pie = new EQPieChart(2, 1);
+            pie.IsShowLegend = false;
+            pie.IsShowCategoryName = true;
+            pie.DataLabelsType = EQDataLabelsType.ShowValue;
+            valued.Chart = pie;
+            sheet.Add(valued);
+            app.Add(sheet);
+
+            XElement[] charts = Output(app).Sheet("Options").Elements(Sx + "Chart").ToArray();
+            XElement[] labels = charts.Select(c => c.Element(Sx + "Series").Element(Sx + "DataLabels")).ToArray();
+            Assert.Equal(new[] { "True", "False" }, charts.Select(c => (string)c.Attribute(Sx + "Legend")).ToArray());
+            Assert.Equal(new[] { "xlDataLabelsShowLabel", "xlDataLabelsShowValue" }, labels.Select(l => (string)l.Attribute(Sx + "Type")).ToArray());
+            Assert.Equal(new[] { null, "True" }, labels.Select(l => (string)l.Attribute(Sx + "ShowCategoryName")).ToArray());
+        }
+
+        [Fact]
+        public void PivotFieldsFollowPriorityAndNameTheirSubtotal()
+        {
+            EQApplication app = NewApplication();
+            EQWorksheet sheet = new EQWorksheet("Ordered");
+            EQPivotTable pivot = new EQPivotTable("Ordered", Sales(), 1, 1);
+            pivot["Code"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            pivot["Code"].Priority = 2;
+            pivot["Region"].PivotFieldOrientation = Excel.XlPivotFieldOrientation.xlRowField;
+            pivot["Region"].PivotTableSelectionMode = EQPivotTableSelectionMode.LabelOnly;
+            pivot["Region"].Style = new EQRangeStyle();
+            pivot["Region"].Subtotals.Sum = true;
+            pivot["Region"].SubtotalsName = "Region total";
+            sheet.Add(pivot);
+            app.Add(sheet);
+            ReportFile report = Output(app);
+
+            Assert.Equal(new[] { "Region", "Code" }, new[] { report.Value("Ordered", 1, 1), report.Value("Ordered", 1, 2) });
+            XElement region = report.Sheet("Ordered").Element(Sx + "PivotTable").Elements(Sx + "Field").Single(f => (string)f.Attribute(Sx + "Name") == "Region");
+            Assert.Equal("Region total", (string)region.Attribute(Sx + "SubtotalName"));
+        }
+
+        [Fact]
         public void PivotShowsCustomHeadersWhileFieldsKeepColumnNames()
         {
             EQApplication app = NewApplication();

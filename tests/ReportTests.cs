@@ -73,6 +73,20 @@ namespace Studio.Tests
             Assert.Contains(">run 0</td>", html);
         }
 
+        [Fact]
+        public void SpreadsheetPageHoldsTheSheetsCells()
+        {
+            EQApplication app = new EQApplication(ReportFile.NewName());
+            app.AddOutputFile(ReportFile.NewName(), EQReportFormat.Spreadsheet);
+            EQWorksheet sheet = new EQWorksheet("Sheet");
+            sheet.Add(new EQCell("interactive", 1, 1));
+            app.Add(sheet);
+            string page = (string)app.Output()[EQReportFormat.Spreadsheet];
+
+            Assert.EndsWith("OWC.htm", page);
+            Assert.Contains(">interactive</td>", File.ReadAllText(page));
+        }
+
         static DataTable Sales()
         {
             DataTable table = new DataTable();
@@ -145,7 +159,9 @@ namespace Studio.Tests
             XElement column = sheetElement.Element(ReportFile.Ss + "Table").Elements(ReportFile.Ss + "Column").Single(c => (int)c.Attribute(ReportFile.Ss + "Index") == 3);
             Assert.Equal((System.Math.Truncate("Region".Length * 7 + 5.0) * 0.75).ToString(System.Globalization.CultureInfo.InvariantCulture), (string)column.Attribute(ReportFile.Ss + "Width"));
             XElement[] borders = report.Style("Table", 3, 3, "Borders").Elements().ToArray();
-            Assert.Contains(borders, b => (string)b.Attribute(ReportFile.Ss + "Position") == "Right" && (string)b.Attribute(ReportFile.Ss + "Weight") == "1");
+            Assert.Contains(borders, b => (string)b.Attribute(ReportFile.Ss + "Position") == "Right" && (string)b.Attribute(ReportFile.Ss + "Weight") == "1"
+                && (string)b.Attribute(ReportFile.Ss + "Color") == "#969696");
+            Assert.Equal("#000000", (string)report.Style("Table", 3, 2, "Borders").Elements().Single(b => (string)b.Attribute(ReportFile.Ss + "Position") == "Left").Attribute(ReportFile.Ss + "Color"));
             XElement conditional = sheetElement.Element(ReportFile.X + "ConditionalFormatting");
             Assert.Equal("R2C2:R6C4", conditional.Element(ReportFile.X + "Range").Value);
             Assert.Equal("Equal", conditional.Descendants(ReportFile.X + "Qualifier").Single().Value);

@@ -327,6 +327,20 @@ namespace ExcelQuicker.Framework
 				mOutputFileList[EQReportFormat.Excel] = mExcelFileName;
 			}
 
+			// Spreadsheet形式での出力
+			if(mOutputFileList.ContainsKey(EQReportFormat.Spreadsheet))
+			{
+				// Each worksheet goes into the one page as a spreadsheet component; the first
+				// replaces an older page and the others are added to it.
+				for (int i = 1; i <= objWorkbook.Worksheets.Count; i++)
+				{
+					Excel.Worksheet objWorksheet		= (Excel.Worksheet)objWorkbook.Worksheets[i];
+					objWorkbook.PublishObjects.Add(Excel.XlSourceType.xlSourceSheet,
+						mOutputFileList[EQReportFormat.Spreadsheet].ToString(), objWorksheet.Name, "",
+						Excel.XlHtmlType.xlHtmlCalc, Missing, Missing).Publish(i == 1);
+				}
+			}
+
 			// HTML形式での出力
 			if(mOutputFileList.ContainsKey(EQReportFormat.HTML))
 			{

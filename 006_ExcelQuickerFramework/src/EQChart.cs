@@ -130,6 +130,11 @@ namespace ExcelQuicker.Framework
             }
         }
 
+        private object ToFlag(EQBool v)
+        {
+            return v == EQBool.Default ? Missing : (object)EQKit.ToBool(v);
+        }
+
         protected internal virtual void RenderTableBase(EQTableBase table)
         {
             // Binding only stores the table; subclasses override this to validate column indexes
@@ -176,6 +181,9 @@ namespace ExcelQuicker.Framework
             // Relies on the new chart still being active after InitializeChart activated it.
             Excel.Chart ch = objWorksheet.Application.ActiveChart;
             Excel.Series series1 = (Excel.Series)ch.SeriesCollection(1);
+            // Flags still at EQBool.Default leave Excel's own default.
+            series1.ApplyDataLabels(mDataLabelsType, ToFlag(mIsShowLegendKey), ToFlag(mIsAutoText), Missing, Missing,
+                ToFlag(mIsShowCategoryName), Missing, Missing, Missing, Missing);
 
             // Moves the chart sheet onto the worksheet as an embedded object.
             ch.Location(Excel.XlChartLocation.xlLocationAsObject, objWorksheet.Name);
@@ -186,6 +194,10 @@ namespace ExcelQuicker.Framework
             //设置标题
             chartobject.Chart.HasTitle = true;
             chartobject.Chart.ChartTitle.Text = this.ChartTitle;
+            if (mIsShowLegend != EQBool.Default)
+            {
+                chartobject.Chart.HasLegend = EQKit.ToBool(mIsShowLegend);
+            }
             chartobject.Chart.PlotArea.Interior.ColorIndex =Excel.XlColorIndex.xlColorIndexNone;
             chartobject.Chart.PlotArea.Border.Weight = Excel.XlBorderWeight.xlThin;
             chartobject.Chart.PlotArea.Border.LineStyle =  Excel.XlLineStyle.xlLineStyleNone;

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Collections;
+using System.Linq;
 
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -342,7 +343,9 @@ namespace ExcelQuicker.Framework
 
 		private void CreateXlPivotField(Excel.PivotTable objPivotTable)
 		{
-			IEnumerator enumator = this.FieldCollection.GetEnumerator();
+			// Excel adds each field after those already given its orientation, so fields are given
+			// theirs in ascending Priority; fields of equal Priority keep their column order.
+			IEnumerator enumator = this.FieldCollection.OrderBy(field => field.Priority).GetEnumerator();
 			while(enumator.MoveNext())
 			{
 				EQPivotField objField = enumator.Current as EQPivotField;
@@ -372,6 +375,10 @@ namespace ExcelQuicker.Framework
 			for (int i = 1; i <= 12; i++)
 			{
 				objXlPivotField.set_Subtotals(i, objEQPivotField.Subtotals[i] );
+			}
+			if (objEQPivotField.SubtotalsName.Length != 0)
+			{
+				objXlPivotField.SubtotalName = objEQPivotField.SubtotalsName;
 			}
 
 			//Set the PivotField Style.

@@ -61,9 +61,8 @@ namespace ExcelQuicker.Framework
 			get{
 				if(mBlackAndBlackBorder==null){
 					// The two numbers are Excel colour-index values for the outer and inner
-					// border; the constructor order is taken from the summary, which names black
-					// outer and black inner here.
-					mBlackAndBlackBorder=new EQBorderStyle(1,48);
+					// border: black (1) outside and inside.
+					mBlackAndBlackBorder=new EQBorderStyle(1,1);
 					mBlackAndBlackBorder.InnerBorderWeight=Excel.XlBorderWeight.xlThin;
 					mBlackAndBlackBorder.OuterBorderWeight=Excel.XlBorderWeight.xlThin;
 				}
@@ -78,9 +77,8 @@ namespace ExcelQuicker.Framework
 		public static EQBorderStyle BlackAndGrayBorder{
 			get{
 				if(mBlackAndGrayBorder==null){
-					// Same constructor as above with both colour indexes 1, so inner and outer get
-					// the same colour index.
-					mBlackAndGrayBorder=new EQBorderStyle(1,1);
+					// Black (1) outside, gray (48) inside.
+					mBlackAndGrayBorder=new EQBorderStyle(1,48);
 					mBlackAndGrayBorder.InnerBorderWeight=Excel.XlBorderWeight.xlThin;
 					mBlackAndGrayBorder.OuterBorderWeight=Excel.XlBorderWeight.xlThin;
 				}

@@ -83,6 +83,7 @@ namespace Microsoft.Office.Interop.Excel
             Window = new Window(this);
             worksheets = new Sheets(this);
             charts = new Charts(this);
+            PublishObjects = new PublishObjects(this);
         }
 
         internal Application Application { get; private set; }
@@ -90,6 +91,7 @@ namespace Microsoft.Office.Interop.Excel
         internal Window Window { get; private set; }
         public Sheets Worksheets { get { return worksheets; } }
         public Charts Charts { get { return charts; } }
+        public PublishObjects PublishObjects { get; private set; }
 
         internal object ActiveSheet
         {
@@ -148,7 +150,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             FullName = System.IO.Path.GetFullPath((string)Filename);
             if (FileFormat is XlFileFormat && (XlFileFormat)FileFormat == XlFileFormat.xlHtml)
-                HtmlExport.Write(this, FullName);
+                HtmlExport.Write(WorksheetList, FullName);
             else
                 SpreadsheetML.Write(this, FullName);
         }
@@ -190,6 +192,53 @@ namespace Microsoft.Office.Interop.Excel
             Worksheet sheet = new Worksheet(workbook, workbook.NewSheetName());
             workbook.AddBeforeActive(sheet);
             return sheet;
+        }
+    }
+
+    /// <summary>
+    /// Sheets published as web pages. A page holds the sheets published to its file since one was
+    /// published with Create.
+    /// </summary>
+    public class PublishObjects
+    {
+        internal readonly Workbook Workbook;
+        internal readonly List<PublishObject> Items = new List<PublishObject>();
+
+        internal PublishObjects(Workbook workbook)
+        {
+            Workbook = workbook;
+        }
+
+        public PublishObject Add(XlSourceType SourceType, string Filename, object Sheet, object Source, object HtmlType,
+            object DivID, object Title)
+        {
+            PublishObject item = new PublishObject(this, System.IO.Path.GetFullPath(Filename), (string)Sheet);
+            Items.Add(item);
+            return item;
+        }
+    }
+
+    public class PublishObject
+    {
+        private readonly PublishObjects owner;
+        private readonly string sheet;
+        private bool published;
+
+        internal PublishObject(PublishObjects owner, string fileName, string sheet)
+        {
+            this.owner = owner;
+            FileName = fileName;
+            this.sheet = sheet;
+        }
+
+        internal string FileName { get; private set; }
+
+        public void Publish(object Create)
+        {
+            List<PublishObject> page = owner.Items.Where(p => p.FileName == FileName).ToList();
+            if (Create is bool && (bool)Create) page.ForEach(p => p.published = false);
+            published = true;
+            HtmlExport.Write(page.Where(p => p.published).Select(p => (Worksheet)owner.Workbook.Worksheets.get_Item(p.sheet)), FileName);
         }
     }
 

@@ -4,6 +4,8 @@ namespace Microsoft.Office.Interop.Excel
 {
     public enum XlRunAutoMacro { xlAutoOpen = 1 }
     public enum XlFileFormat { xlHtml = 44 }
+    public enum XlSourceType { xlSourceSheet = 1 }
+    public enum XlHtmlType { xlHtmlCalc = 1 }
     public enum XlSaveAsAccessMode { xlNoChange = 1 }
     public enum XlDataLabelsType
     {

@@ -1,4 +1,4 @@
-// Stand-in for Excel's object model: saving a workbook as a web page. Each sheet's cells become a
+// Stand-in for Excel's object model: saving a workbook, or publishing sheets, as a web page. Each sheet's cells become a
 // table whose tag has the form of Excel's HTML export, widths in pixels and points from the
 // column widths.
 using System;
@@ -12,13 +12,13 @@ namespace Microsoft.Office.Interop.Excel
 {
     internal static class HtmlExport
     {
-        internal static void Write(Workbook workbook, string path)
+        internal static void Write(IEnumerable<Worksheet> sheets, string path)
         {
             StringBuilder html = new StringBuilder();
             html.AppendLine("<html xmlns:o=\"urn:schemas-microsoft-com:office:office\" xmlns:x=\"urn:schemas-microsoft-com:office:excel\" xmlns=\"http://www.w3.org/TR/REC-html40\">");
             html.AppendLine("<head><meta http-equiv=Content-Type content=\"text/html; charset=utf-8\"></head>");
             html.AppendLine("<body>");
-            foreach (Worksheet sheet in workbook.WorksheetList) WriteSheet(sheet, html);
+            foreach (Worksheet sheet in sheets) WriteSheet(sheet, html);
             html.AppendLine("</body>");
             html.AppendLine("</html>");
             string folder = System.IO.Path.GetDirectoryName(path);

@@ -199,6 +199,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         internal bool[] Subtotals { get { return subtotals; } }
+        public string SubtotalName { get; set; }
 
         internal void SetRanges(Area label, Area data)
         {

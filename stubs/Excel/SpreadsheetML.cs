@@ -255,12 +255,13 @@ namespace Microsoft.Office.Interop.Excel
             {
                 Chart chart = chartObject.Chart;
                 element.Add(new XElement(Sx + "Chart", new XAttribute(Sx + "Type", chart.ChartType),
-                    chart.HasTitle ? Attr(Sx + "Title", chart.ChartTitle.Text) : null,
+                    chart.HasTitle ? Attr(Sx + "Title", chart.ChartTitle.Text) : null, Attr(Sx + "Legend", chart.HasLegend),
                     Attr(Sx + "Left", chartObject.Left), Attr(Sx + "Top", chartObject.Top),
                     Attr(Sx + "Width", chartObject.Width), Attr(Sx + "Height", chartObject.Height),
                     chart.SeriesList.Select(s => new XElement(Sx + "Series", Attr(Sx + "Name", s.Name),
                         Attr(Sx + "Values", s.Values is Range ? ((Range)s.Values).Address : null),
-                        Attr(Sx + "Categories", s.XValues is Range ? ((Range)s.XValues).Address : null)))));
+                        Attr(Sx + "Categories", s.XValues is Range ? ((Range)s.XValues).Address : null),
+                        s.DataLabels.Count == 0 ? null : new XElement(Sx + "DataLabels", s.DataLabels.Select(l => Attr(Sx + l.Key, l.Value)))))));
             }
             foreach (Picture picture in sheet.PictureList)
                 element.Add(new XElement(Sx + "Picture", new XAttribute(Sx + "File", picture.FileName),
@@ -271,7 +272,8 @@ namespace Microsoft.Office.Interop.Excel
                     new XAttribute(Sx + "Destination", "R" + pivot.Top + "C" + pivot.Left), new XAttribute(Sx + "Source", pivot.Cache.Source),
                     pivot.Fields.Select(f => new XElement(Sx + "Field", new XAttribute(Sx + "Name", f.Name),
                         new XAttribute(Sx + "Orientation", f.Orientation),
-                        new XAttribute(Sx + "Subtotals", string.Join(",", Enumerable.Range(1, 12).Where(i => f.Subtotals[i])))))));
+                        new XAttribute(Sx + "Subtotals", string.Join(",", Enumerable.Range(1, 12).Where(i => f.Subtotals[i]))),
+                        Attr(Sx + "SubtotalName", f.SubtotalName)))));
 
             XElement options = new XElement(X + "WorksheetOptions");
             if (sheet.FreezePanes) options.Add(new XElement(X + "FreezePanes"), new XElement(X + "FrozenNoSplit"));
