@@ -16,7 +16,7 @@ runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 log=$(mktemp)
 set +e
 # Windows run on Xvfb with a window manager (openbox), which maximizes and raises them.
-MONO_IOMAP=all timeout 1500 xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox >/dev/null 2>&1 & for i in $(seq 50); do xprop -root _NET_SUPPORTING_WM_CHECK 2>/dev/null | grep -q "window id" && break; sleep 0.2; done; mono "$0" tests/bin/Debug/net48/Studio.Tests.dll -noshadow -parallel none' "$runner" 2>&1 | tee "$log"
+MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit timeout 1500 xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox >/dev/null 2>&1 & for i in $(seq 50); do xprop -root _NET_SUPPORTING_WM_CHECK 2>/dev/null | grep -q "window id" && break; sleep 0.2; done; mono "$0" tests/bin/Debug/net48/Studio.Tests.dll -noshadow -parallel none' "$runner" 2>&1 | tee "$log"
 set -e
 summary=$(grep -E 'Total: [0-9]+' "$log" | tail -1)
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -4,7 +4,9 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Studio.Network.WebEngine;
 using Xunit;
@@ -13,8 +15,8 @@ namespace Studio.Tests
 {
     public class HtmlEngineTests
     {
-        // Serves one request on 127.0.0.1 with the handler and returns the base address.
-        static string ServeOnce(Action<HttpListenerContext> handler, out Task served)
+        // Serves requests (one unless told) on 127.0.0.1 with the handler and returns the base address.
+        static string ServeOnce(Action<HttpListenerContext> handler, out Task served, int requests = 1)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -28,9 +30,12 @@ namespace Studio.Tests
             {
                 try
                 {
-                    HttpListenerContext context = listener.GetContext();
-                    handler(context);
-                    context.Response.Close();
+                    for (int i = 0; i < requests; i++)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        handler(context);
+                        context.Response.Close();
+                    }
                 }
                 finally { listener.Close(); }
             });
@@ -51,6 +56,84 @@ namespace Studio.Tests
             HtmlEngine engine = new HtmlEngine();
             engine.CookieContainer.Add(new Uri(prefix), new Cookie("sid", "1"));
             return engine;
+        }
+
+        // A page that is sent the cookie back=2 and sets set=3 in a script, as the browser engine loads it.
+        static void Page(HttpListenerContext context)
+        {
+            Reply(context, Encoding.UTF8.GetBytes("<html><body><script>document.cookie = 'set=3'; var data = {a: 1, b: [2, 3], s: \"x\"};</script></body></html>"), "text/html");
+        }
+
+        [Fact]
+        public void NavigateCopiesEveryCookieOfThePage()
+        {
+            string cookie = null;
+            Task served;
+            string prefix = ServeOnce(c =>
+            {
+                if (c.Request.Url.AbsolutePath == "/") Page(c);
+                else
+                {
+                    cookie = c.Request.Headers["Cookie"];
+                    Reply(c, Encoding.UTF8.GetBytes("ok"), "text/plain");
+                }
+            }, out served, 2);
+            HtmlEngine engine = new HtmlEngine();
+            System.Windows.Forms.HtmlDocument document = engine.Navigate(new Uri(prefix));
+            engine.GET(prefix + "next", Encoding.UTF8, Encoding.UTF8, prefix);
+            served.Wait();
+            Assert.Equal(new Uri(prefix), document.Url);
+            Assert.Equal(new[] { "back=2", "set=3" }, cookie.Split(';').Select(c => c.Trim()).OrderBy(c => c).ToArray());
+        }
+
+        [Fact]
+        public void ReadVarGivesTheScriptValueAsJson()
+        {
+            Task served;
+            string prefix = ServeOnce(Page, out served);
+            HtmlEngine engine = new HtmlEngine();
+            engine.Navigate(new Uri(prefix));
+            string folder = Directory.GetCurrentDirectory();
+            // json2.js is opened by relative name.
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(typeof(HtmlEngine).Assembly.Location));
+            try
+            {
+                Assert.Equal("{\"a\":1,\"b\":[2,3],\"s\":\"x\"}", engine.ReadVar("data"));
+                Assert.Equal("2", engine.ReadVar("data.b.length"));
+            }
+            finally { Directory.SetCurrentDirectory(folder); }
+        }
+
+        [Fact]
+        public void ResetEndsTheWaitForASlowPage()
+        {
+            ManualResetEvent asked = new ManualResetEvent(false), answer = new ManualResetEvent(false);
+            Task served;
+            string prefix = ServeOnce(c =>
+            {
+                asked.Set();
+                answer.WaitOne(10000);
+                Page(c);
+            }, out served);
+            HtmlEngine engine = new HtmlEngine();
+            // Once the page is asked for, a timer on the engine's thread calls Reset while Navigate waits.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                if (!asked.WaitOne(0)) return;
+                timer.Stop();
+                engine.Reset();
+            };
+            timer.Start();
+            Assert.Equal(HtmlEngine.ABOUT_BLANK, engine.Navigate(new Uri(prefix)).Url.ToString());
+            answer.Set();
+            served.Wait();
+            for (int i = 0; i < 20; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.Equal(HtmlEngine.ABOUT_BLANK, engine.Document.Url.ToString());
         }
 
         [Fact]

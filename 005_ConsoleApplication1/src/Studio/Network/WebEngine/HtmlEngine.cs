@@ -39,8 +39,9 @@ namespace Studio.Network.WebEngine
         {
             HtmlDocument document = webBrowser.Document;
 
-            // Copies the page's script-visible cookies so later HttpHelper requests send them too.
-            cookieContainer.SetCookies(e.Url, document.Cookie);
+            // Copies the page's script-visible cookies so later HttpHelper requests send them too;
+            // document.cookie parts them with ';', SetCookies with ','.
+            cookieContainer.SetCookies(e.Url, document.Cookie.Replace(';', ','));
             done = true;
         }
 
@@ -73,7 +74,7 @@ namespace Studio.Network.WebEngine
 
             // When Reset ends the wait early, the cookies copied here belong to whatever page is
             // current at that point.
-            cookieContainer.SetCookies(webBrowser.Url, webBrowser.Document.Cookie);
+            cookieContainer.SetCookies(webBrowser.Url, webBrowser.Document.Cookie.Replace(';', ','));
         }
 
         [STAThread]
@@ -81,7 +82,7 @@ namespace Studio.Network.WebEngine
         {
             while (!changed && !reset) Application.DoEvents();
 
-            cookieContainer.SetCookies(webBrowser.Url, webBrowser.Document.Cookie);
+            cookieContainer.SetCookies(webBrowser.Url, webBrowser.Document.Cookie.Replace(';', ','));
         }
 
         void ProgressChanged(object sender, WebBrowserProgressChangedEventArgs e)
