@@ -201,18 +201,18 @@ namespace Microsoft.Office.Interop.Excel
     /// </summary>
     public class PublishObjects
     {
-        internal readonly Workbook Workbook;
+        private readonly Workbook workbook;
         internal readonly List<PublishObject> Items = new List<PublishObject>();
 
         internal PublishObjects(Workbook workbook)
         {
-            Workbook = workbook;
+            this.workbook = workbook;
         }
 
         public PublishObject Add(XlSourceType SourceType, string Filename, object Sheet, object Source, object HtmlType,
             object DivID, object Title)
         {
-            PublishObject item = new PublishObject(this, System.IO.Path.GetFullPath(Filename), (string)Sheet);
+            PublishObject item = new PublishObject(this, System.IO.Path.GetFullPath(Filename), (Worksheet)workbook.Worksheets.get_Item(Sheet));
             Items.Add(item);
             return item;
         }
@@ -221,24 +221,23 @@ namespace Microsoft.Office.Interop.Excel
     public class PublishObject
     {
         private readonly PublishObjects owner;
-        private readonly string sheet;
+        private readonly string fileName;
+        private readonly Worksheet sheet;
         private bool published;
 
-        internal PublishObject(PublishObjects owner, string fileName, string sheet)
+        internal PublishObject(PublishObjects owner, string fileName, Worksheet sheet)
         {
             this.owner = owner;
-            FileName = fileName;
+            this.fileName = fileName;
             this.sheet = sheet;
         }
 
-        internal string FileName { get; private set; }
-
         public void Publish(object Create)
         {
-            List<PublishObject> page = owner.Items.Where(p => p.FileName == FileName).ToList();
+            List<PublishObject> page = owner.Items.Where(p => p.fileName == fileName).ToList();
             if (Create is bool && (bool)Create) page.ForEach(p => p.published = false);
             published = true;
-            HtmlExport.Write(page.Where(p => p.published).Select(p => (Worksheet)owner.Workbook.Worksheets.get_Item(p.sheet)), FileName);
+            HtmlExport.Write(page.Where(p => p.published).Select(p => p.sheet), fileName);
         }
     }
 

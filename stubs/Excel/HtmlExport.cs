@@ -1,6 +1,6 @@
-// Stand-in for Excel's object model: saving a workbook, or publishing sheets, as a web page. Each sheet's cells become a
-// table whose tag has the form of Excel's HTML export, widths in pixels and points from the
-// column widths.
+// Stand-in for Excel's object model: saving a workbook, or publishing sheets, as a web page. Each
+// sheet's cells become a table whose tag has the form of Excel's HTML export, widths in pixels and
+// points from the column widths.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -64,7 +64,8 @@ namespace Mono.WebKit
             CancellationTokenSource load = loading = new CancellationTokenSource();
             if (url == Blank)
             {
-                Show(Task.Run(() => context.OpenNewAsync(Blank)).Result, true);
+                LoadStarted?.Invoke(this, new LoadStartedEventArgs(Blank, null));
+                Show(Task.Run(() => context.OpenNewAsync(Blank)).Result);
             }
             else if (url.StartsWith(Script, StringComparison.OrdinalIgnoreCase))
             {
@@ -86,7 +87,7 @@ namespace Mono.WebKit
                 string address = new Uri(url.Contains("://") ? url : "http://" + url).AbsoluteUri;
                 Post(load, () => LoadStarted?.Invoke(this, new LoadStartedEventArgs(address, null)));
                 Task.Run(() => context.OpenAsync(address, load.Token))
-                    .ContinueWith(page => Post(load, () => Show(page.Result, false)), TaskContinuationOptions.OnlyOnRanToCompletion);
+                    .ContinueWith(page => Post(load, () => Show(page.Result)), TaskContinuationOptions.OnlyOnRanToCompletion);
             }
         }
 
@@ -95,10 +96,9 @@ namespace Mono.WebKit
             loading.Cancel();
         }
 
-        private void Show(AngleSharp.Dom.IDocument page, bool started)
+        private void Show(AngleSharp.Dom.IDocument page)
         {
             document = new Document(page);
-            if (started) LoadStarted?.Invoke(this, new LoadStartedEventArgs(document.Url, null));
             LoadCommited?.Invoke(this, new LoadCommitedEventArgs(document.Url));
             Finish();
         }
