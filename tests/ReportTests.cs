@@ -76,15 +76,21 @@ namespace Studio.Tests
         [Fact]
         public void SpreadsheetPageHoldsTheSheetsCells()
         {
-            EQApplication app = new EQApplication(ReportFile.NewName());
-            app.AddOutputFile(ReportFile.NewName(), EQReportFormat.Spreadsheet);
-            EQWorksheet sheet = new EQWorksheet("Sheet");
-            sheet.Add(new EQCell("interactive", 1, 1));
-            app.Add(sheet);
-            string page = (string)app.Output()[EQReportFormat.Spreadsheet];
+            string name = ReportFile.NewName();
+            string[] pages = new string[2];
+            for (int i = 0; i < 2; i++)
+            {
+                EQApplication app = new EQApplication(name, EQReportFormat.Spreadsheet);
+                EQWorksheet sheet = new EQWorksheet("Sheet");
+                sheet.Add(new EQCell("interactive" + i, 1, 1));
+                app.Add(sheet);
+                pages[i] = ((string)app.Output()[EQReportFormat.Spreadsheet]).Replace('\\', Path.DirectorySeparatorChar);
+            }
 
-            Assert.EndsWith("OWC.htm", page);
-            Assert.Contains(">interactive</td>", File.ReadAllText(page));
+            string bare = Path.Combine(ReportFile.Folder, Path.GetFileNameWithoutExtension(name));
+            Assert.Equal(new[] { bare + "OWC.htm", bare + "OWC2.htm" }, pages);
+            Assert.Contains(">interactive0</td>", File.ReadAllText(pages[0]));
+            Assert.Contains(">interactive1</td>", File.ReadAllText(pages[1]));
         }
 
         static DataTable Sales()

@@ -159,7 +159,7 @@ namespace ExcelQuicker.Framework
 			convertedFileName								= EQKit.ConvertFileName(convertedFileName, format);
 			convertedFileName								= EQKit.ChangeDuplicateFileName(convertedFileName);
 
-			AddOutputFile(convertedFileName, format);
+			mOutputFileList.Add(format, convertedFileName);
 			mExcelFileName									= EQKit.ChangeSubfix(convertedFileName, ".xls");
 		}
 
