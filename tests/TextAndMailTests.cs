@@ -62,6 +62,8 @@ namespace Studio.Tests
             File.WriteAllText(file, new string('x', 500));
             email.SaveAs(file);
             Assert.Equal(expected, File.ReadAllText(file));
+            // A folder stands where the file should go: the failure reaches the caller.
+            Assert.ThrowsAny<UnauthorizedAccessException>(() => email.SaveAs(Path.GetDirectoryName(file)));
         }
     }
 }

@@ -155,6 +155,8 @@ namespace Studio.Network.Mail
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine(ex);
+                // The caller must learn that the message was not saved.
+                throw;
             }
             finally
             {
