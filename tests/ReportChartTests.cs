@@ -73,6 +73,7 @@ namespace Studio.Tests
             pie.Is3DPie = true;
             pie.Top = 2;
             pie.Left = 1;
+            pie.ExpandColumn = true;
             byIndex.Chart = pie;
             pies.Add(byIndex);
             app.Add(pies);
@@ -104,6 +105,9 @@ namespace Studio.Tests
             Assert.Equal("xl3DPie", (string)pieChart.Attribute(Sx + "Type"));
             Assert.Equal("Pie!R1C3:R3C3", (string)pieChart.Element(Sx + "Series").Attribute(Sx + "Values"));
             Assert.Equal("Pie!R1C2:R3C2", (string)pieChart.Element(Sx + "Series").Attribute(Sx + "Categories"));
+            // The chart's default 320 points wide, as characters.
+            XElement expanded = report.Sheet("Pie").Element(ReportFile.Ss + "Table").Elements(ReportFile.Ss + "Column").Single(c => (int)c.Attribute(ReportFile.Ss + "Index") == 1);
+            Assert.InRange((double)expanded.Attribute(ReportFile.Ss + "Width"), 280, 320);
             XElement namedChart = report.Sheet("Named").Element(Sx + "Chart");
             Assert.Equal("xlPie", (string)namedChart.Attribute(Sx + "Type"));
             Assert.Equal("Named!R1C4:R3C4", (string)namedChart.Element(Sx + "Series").Attribute(Sx + "Values"));

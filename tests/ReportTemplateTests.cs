@@ -86,6 +86,11 @@ namespace Studio.Tests
             table.Columns.Add("Region");
             EQException column = Assert.Throws<EQException>(() => new EQTable(table, 1, 1).SetColumnDataType("Nope", EQType.General));
             Assert.Equal("(EQ1024)Column Nope is not one of the columns Code,Region.", column.Message);
+
+            // A missing message file is refused without the message file, and the old one stays.
+            string messages = EQConfiguration.XmlFileName;
+            Assert.Throws<FileNotFoundException>(() => EQConfiguration.XmlFileName = Path.Combine(ReportFile.Folder, "missing.xml"));
+            Assert.Equal(messages, EQConfiguration.XmlFileName);
         }
 
         [Fact]

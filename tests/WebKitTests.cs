@@ -70,6 +70,13 @@ void Page_Load(object sender, EventArgs e)
             string report = Regex.Match(html, @"\|default=([^|]*)\|").Groups[1].Value.Replace("\\", "/");
             Assert.Equal(Path.Combine(site, "bin"), Path.GetDirectoryName(report));
             Assert.EndsWith(".xls", report);
+
+            // The same folder at the site's root and under a nested virtual path links alike.
+            foreach (string virtualPath in new[] { "/", "/apps/reporting" })
+            {
+                PageHost host = (PageHost)System.Web.Hosting.ApplicationHost.CreateApplicationHost(typeof(PageHost), virtualPath, site);
+                Assert.Contains("src=\"../reports/r.htm\"></iframe>", host.Process("sub/Kit.aspx", ""));
+            }
         }
     }
 }

@@ -67,7 +67,8 @@ namespace ExcelQuicker.Framework
                     mXmlFileName = value;
                     return;
                 }
-                throw new EQException("(EQException)The XML message file doesn't exist.");
+                // Not an EQException: its messages come from this very file.
+                throw new FileNotFoundException("(EQException)The XML message file doesn't exist.", value);
             }
             get
             {

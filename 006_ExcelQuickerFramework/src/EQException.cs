@@ -97,6 +97,8 @@ namespace ExcelQuicker.Framework
 
 		protected EQException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
+			mCode = info.GetString("Code");
+			mDescription = info.GetString("Description");
 		}
 		#endregion
 
@@ -173,9 +175,11 @@ namespace ExcelQuicker.Framework
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
 		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info,  System.Runtime.Serialization.StreamingContext context)
         {            
-            // Only base Exception state is written, so Code and Description are not carried across
+            // Code and Description go with the base Exception state, so Message survives
             // serialization.
             base.GetObjectData(info, context);            
+            info.AddValue("Code", mCode);
+            info.AddValue("Description", mDescription);
         }
 	}
 	#endregion

@@ -120,9 +120,9 @@ namespace ExcelQuicker.Framework
             if (this.ExpandColumn)
             {
                 objRange = objWorksheet.get_Range(objWorksheet.Cells[1, this.Left], objWorksheet.Cells[1, this.Left]);
-                // ColumnWidth is measured in character widths, not points, so the same number
-                // gives a different size than the chart's Width.
-                objRange.ColumnWidth = this.Width;
+                // ColumnWidth is measured in character widths and Width in points, so the chart's
+                // Width is turned into characters at the column's own ratio.
+                objRange.ColumnWidth = this.Width * Convert.ToDouble(objRange.ColumnWidth) / Convert.ToDouble(objRange.Width);
             }
         }
     }

@@ -148,9 +148,9 @@ namespace ExcelQuicker.Framework
 		public static string ChangeSubfix(string fileName , string extension)
 		{
 			string rv = Path.GetFileNameWithoutExtension(fileName) + extension;
-			// A backslash is always added, so a name without a directory comes out as a path
-			// starting with "\".
-			string dir = Path.GetDirectoryName(fileName) + @"\";
+			// A name without a directory stays without one.
+			string dir = Path.GetDirectoryName(fileName);
+			if (!string.IsNullOrEmpty(dir)) dir += @"\";
 			return dir + rv;
 		}
 
@@ -161,9 +161,8 @@ namespace ExcelQuicker.Framework
 			{
 				objStringBuilder.Append(v + split);
 			}
-			// An empty array leaves Length 0, and Substring is then called with a negative length
-			// and throws.
-			return objStringBuilder.ToString().Substring(0 , objStringBuilder.Length - split.Length);
+			// An empty array leaves Length 0 and gives an empty string.
+			return objStringBuilder.ToString().Substring(0 , System.Math.Max(0 , objStringBuilder.Length - split.Length));
 		}
 
 		public static string Concat(string[] arr)
@@ -182,8 +181,7 @@ namespace ExcelQuicker.Framework
 				case EQReportFormat.Spreadsheet:
 					// The Spreadsheet format keeps the directory and adds "OWC.htm" to the bare
 					// name: C:\r\a.xls becomes C:\r\aOWC.htm.
-					return @"" + Path.GetDirectoryName(fileName)
-						+ @"\" + Path.GetFileNameWithoutExtension(fileName) + @"OWC.htm";
+					return EQKit.ChangeSubfix(fileName , @"OWC.htm");
 			}
 
 			// Formats not listed above fall back to ".xls".

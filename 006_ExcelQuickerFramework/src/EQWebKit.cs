@@ -41,15 +41,14 @@ namespace ExcelQuicker.Framework
 
 		public static string GetRelativeFileName(string fileName)
 		{
-			// Get parent path.
-			string path = Path.GetDirectoryName(HttpContext.Current.Request.Url.AbsoluteUri.ToLower());
-			// The virtual path with all slashes stripped; for example "/app" becomes "app".
-			string appPath = HttpRuntime.AppDomainAppVirtualPath.ToLower().Replace("/","").Replace("\\","");
+			// Get parent path, relative to the application: "~/sub" for a page in sub.
+			string path = Path.GetDirectoryName(HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath.ToLower());
+			// The application root, whatever its virtual path: "/", "/app" or "/a/b".
+			string appPath = "~";
 			
 			//Condense the path.
 			int index = path.IndexOf(appPath);
-			// Trims the URL directory to start at the application name; this assumes the name
-			// occurs in it.
+			// Trims the directory to start at the application root.
 			path = path.Substring(index);
 			int count = 0;
 			string current = path;
@@ -67,10 +66,9 @@ namespace ExcelQuicker.Framework
 				path = parent.FullName;
 			}
 			string result = fileName.ToLower();
-			index = result.LastIndexOf(appPath);
-			// Keeps the part of the file path after the last occurrence of the application name
-			// plus one separator.
-			result = result.Substring(index + appPath.Length + 1);
+			index = HttpRuntime.AppDomainAppPath.TrimEnd('\\', '/').Length;
+			// Keeps the part of the file path below the application's folder, after one separator.
+			result = result.Substring(index + 1);
 
 			string relativeFileName = string.Empty;
 			while (count-- > 0)

@@ -231,14 +231,18 @@ namespace Microsoft.Office.Interop.Excel
             return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
+        /// <summary>In characters, from 0 to 255 as in Excel; other values are refused.</summary>
         public object ColumnWidth
         {
             get { return Worksheet.ColumnWidth(First.Left); }
             set
             {
+                double width = Convert.ToDouble(value);
+                if (width < 0 || width > 255)
+                    throw new System.Runtime.InteropServices.COMException("Unable to set the ColumnWidth property of the Range class", unchecked((int)0x800A03EC));
                 foreach (Area area in Areas)
                     for (int column = area.Left; column <= area.Right; column++)
-                        Worksheet.ColumnWidths[column] = Convert.ToDouble(value);
+                        Worksheet.ColumnWidths[column] = width;
             }
         }
 
@@ -250,6 +254,17 @@ namespace Microsoft.Office.Interop.Excel
                 foreach (Area area in Areas)
                     for (int row = area.Top; row <= area.Bottom; row++)
                         Worksheet.RowHeights[row] = Convert.ToDouble(value);
+            }
+        }
+
+        /// <summary>Points across the columns of the range.</summary>
+        public object Width
+        {
+            get
+            {
+                double width = 0;
+                for (int column = First.Left; column <= First.Right; column++) width += Worksheet.WidthInPoints(Worksheet.ColumnWidth(column));
+                return width;
             }
         }
 
