@@ -115,4 +115,15 @@ namespace Studio.Tests
             Assert.Equal(32 / 8, GrayBox.BPP(source));
         }
     }
+
+    public class WindowsStructTests
+    {
+        [Fact]
+        public void CopyDataStructHasTheNativeLayout()
+        {
+            // dwData is a ULONG_PTR: cbData follows it, and lpData sits two pointers in.
+            Assert.Equal(IntPtr.Size, System.Runtime.InteropServices.Marshal.OffsetOf(typeof(COPYDATASTRUCT), "cbData").ToInt32());
+            Assert.Equal(2 * IntPtr.Size, System.Runtime.InteropServices.Marshal.OffsetOf(typeof(COPYDATASTRUCT), "lpData").ToInt32());
+        }
+    }
 }

@@ -4,7 +4,10 @@ namespace Studio.Windows
 
     public struct COPYDATASTRUCT
     {
-        public int dwData;
+        /// <summary>
+        /// Pointer-sized (ULONG_PTR), so the fields after it sit where the native ones do.
+        /// </summary>
+        public IntPtr dwData;
         /// <summary>
         /// Byte count at lpData; that memory must stay valid until SendMessage returns.
         /// </summary>
