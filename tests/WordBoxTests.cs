@@ -43,6 +43,14 @@ namespace Studio.Tests
             IList<string> found = genius.RecognizePermutation("lee");
             Assert.Equal(new[] { "EEL", "EL", "LEE" }, found.OrderBy(w => w).ToArray());
             Assert.Empty(genius.RecognizePermutation("ev"));
+
+            // A key keeps its own data when a longer key that starts with it comes later.
+            KeyTree<int> tree = new KeyTree<int>(new Dictionary<string, int> { { "el", 1 }, { "eel", 2 }, { "eels", 3 } });
+            int data = 0;
+            Assert.True(tree.Recognize("EEL", ref data));
+            Assert.Equal(2, data);
+            Assert.True(tree.Recognize("el", ref data));
+            Assert.Equal(1, data);
         }
 
         [Fact]

@@ -54,10 +54,10 @@ namespace Studio.Windows.WordBox
                     char curr = modKey[i];
                     if (null == node[curr]) node[curr] = new KeyTreeNode<T>();
                     node = node[curr];
-                    // Every node on the path takes the key's data, so a later key sharing a prefix
-                    // overwrites the data of those prefix nodes.
-                    node.Data = data;
                 }
+                // Only the key's own node takes its data, so a later key sharing a prefix leaves
+                // the data of shorter keys alone.
+                node.Data = data;
                 // Marks the end of a complete key; an empty key marks the root itself as a leaf.
                 node.IsLeaf = true;
             }
