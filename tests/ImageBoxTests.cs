@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Studio.Windows;
 using Studio.Windows.ImageBox;
@@ -45,6 +46,9 @@ namespace Studio.Tests
 
                 PixEye relative = new PixEye("part", form.Handle, new Rectangle(130, 100, 10, 5), true);
                 Assert.Equal(new Point(30, 20), relative.Location);
+                Assert.Equal(form.Handle, relative.Handle);
+                Assert.Equal(form.Handle, ((PixEye)relative.Clone()).Handle);
+                Assert.Null(((PixEye)new PixEye().Clone()).Snapshot);
                 Assert.Equal(new Size(10, 5), relative.Size);
                 PixEye shifted = new PixEye("part", form.Handle, new Rectangle(30, 20, 10, 5), false);
                 Assert.Equal(new Point(30, 20), shifted.Location);
@@ -60,9 +64,10 @@ namespace Studio.Tests
 
     public class ImageProcessingTests
     {
-        static Bitmap Draw(Color left, Color right)
+
+        static Bitmap Draw(Color left, Color right, PixelFormat format = PixelFormat.Format32bppArgb)
         {
-            Bitmap bmp = new Bitmap(4, 2);
+            Bitmap bmp = new Bitmap(4, 2, format);
             for (int x = 0; x < 4; x++)
                 for (int y = 0; y < 2; y++)
                     bmp.SetPixel(x, y, x < 2 ? left : right);
@@ -86,6 +91,10 @@ namespace Studio.Tests
             Bitmap gray = Draw(Color.FromArgb(100, 100, 100), Color.White);
             Bitmap darker = Draw(Color.FromArgb(49, 49, 49), Color.White);
             Assert.Equal(1 - 51f * 4 / (8 * 255), PixEye.SimilarityGray(gray, darker), 4);
+            // 24-bit images are read as the 32-bit data they are locked as.
+            Bitmap gray24 = Draw(Color.FromArgb(100, 100, 100), Color.White, PixelFormat.Format24bppRgb);
+            Bitmap darker24 = Draw(Color.FromArgb(49, 49, 49), Color.FromArgb(200, 200, 200), PixelFormat.Format24bppRgb);
+            Assert.Equal(1 - (51f + 55f) * 4 / (8 * 255), PixEye.SimilarityGray(gray24, darker24), 4);
         }
 
         [Fact]

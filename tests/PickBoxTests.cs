@@ -93,6 +93,8 @@ namespace Studio.Tests
             Find<TextBox>(box, "textBoxTop").Text = "80";
             Find<TextBox>(box, "textBoxWidth").Text = "30";
             Find<TextBox>(box, "textBoxHeight").Text = "20";
+            // The mouse crosses the panel on its way to the link; the typed values stay.
+            Raise(Find<Panel>(box, "panelInfo"), "OnMouseMove", Mouse(MouseButtons.None, 5, 5));
             Link(box, "linkLabelRect");
             Assert.Equal(new Rectangle(70, 80, 30, 20), RectOf(box));
             Find<TextBox>(box, "textBoxWidth").Text = "40";

@@ -192,7 +192,7 @@ namespace Studio.Foundation.ImageBox
         {
             // draw the rectangle
             if (Rectangle.Empty != _Rect)
-                e.Graphics.DrawRectangle(new Pen(Brushes.OrangeRed), _Rect);
+                e.Graphics.DrawRectangle(Pens.OrangeRed, _Rect);
         }
 
         #endregion
@@ -238,7 +238,11 @@ namespace Studio.Foundation.ImageBox
             this.Hide();
             // Give the hidden overlay time to leave the screen before the new background grab.
             System.Threading.Thread.Sleep(100);
+            Image oldBackground = this.BackgroundImage;
             this.BackgroundImage = PixEye.Snapshoot();
+            // With no rectangle, Selection is the full-screen grab, so it takes the new one.
+            if (Rectangle.Empty == _Rect) _Selection = (Bitmap)this.BackgroundImage;
+            if (oldBackground != _Selection) oldBackground.Dispose();
             Show();
         }
 
@@ -314,6 +318,9 @@ namespace Studio.Foundation.ImageBox
                 Rectangle Clone = _Rect;
                 _Rect = Rectangle.Empty;
                 this.Refresh();
+                // The previous grab and preview are let go once replaced; the background stays.
+                Bitmap oldSelection = _Selection;
+                Image oldPreview = pictureBoxSelection.Image;
                 // Clear the frame, hide the panel and preview, and repaint before grabbing, so
                 // none of the overlay's own drawing is copied into the grab. The rectangle is put
                 // back right after.
@@ -331,6 +338,8 @@ namespace Studio.Foundation.ImageBox
                         pictureBoxSelection.Image = PixEye.QuickThreshold(_Selection);
                         break;
                 }
+                if (null != oldPreview && oldPreview != oldSelection) oldPreview.Dispose();
+                if (oldSelection != this.BackgroundImage) oldSelection.Dispose();
                 // Lay the processed preview exactly over the rectangle on the frozen background.
                 pictureBoxSelection.Size = _Rect.Size;
                 pictureBoxSelection.Location = _Rect.Location;
@@ -408,6 +417,8 @@ namespace Studio.Foundation.ImageBox
             int.TryParse(textBoxWidth.Text, out Width);
             int.TryParse(textBoxHeight.Text, out Height);
             _Rect = new Rectangle(Left, Top, Width, Height);
+            // Grab the new rectangle and lay the preview over it.
+            SaveSelection();
             this.Refresh();
             pictureBoxSelection.Refresh();
         }
@@ -433,12 +444,15 @@ namespace Studio.Foundation.ImageBox
             // four times. For example, a cursor at (100, 50) grabs (92, 42, 16, 16), and pixel (8,
             // 8) is the one under the cursor.
             Bitmap BackMagnify = PixEye.Snapshoot(new Rectangle(e.X - MX / 2, e.Y - MY / 2, MX, MY));
+            if (null != pictureBoxMagnify.Image) pictureBoxMagnify.Image.Dispose();
             pictureBoxMagnify.Image = BackMagnify;
             // Color in rectangle center
             Color AvgColor = BackMagnify.GetPixel(MX / 2, MY / 2);
             pictureBoxSample.BackColor = AvgColor;
             labelColor.Text = String.Format("Color ({0}, {1}, {2})", AvgColor.R, AvgColor.G, AvgColor.B);
-            // Update Rect Info
+            // Update Rect Info, but not from the panel itself, where values being typed are
+            // taken to the link
+            if (sender == panelInfo) return;
             textBoxTop.Text = _Rect.Top.ToString();
             textBoxLeft.Text = _Rect.Left.ToString();
             textBoxWidth.Text = _Rect.Width.ToString();

@@ -188,7 +188,7 @@ namespace Studio.Windows.ImageBox
         {
             if (Rectangle.Empty != _Rect)
             {
-                e.Graphics.DrawRectangle(new Pen(Brushes.OrangeRed), _Rect);
+                e.Graphics.DrawRectangle(Pens.OrangeRed, _Rect);
             }
         }
 
@@ -226,7 +226,11 @@ namespace Studio.Windows.ImageBox
             // This gives the overlay time to vanish from the screen before the new capture is
             // taken.
             Thread.Sleep(100);
+            Image oldBackground = BackgroundImage;
             BackgroundImage = PixEye.Snapshoot();
+            // With no selection, Selection is the full-screen capture, so it takes the new one.
+            if (Rectangle.Empty == _Rect) _Selection = (Bitmap)BackgroundImage;
+            if (oldBackground != _Selection) oldBackground.Dispose();
             Show();
         }
 
@@ -341,6 +345,8 @@ namespace Studio.Windows.ImageBox
             int.TryParse(textBoxHeight.Text, out height);
 
             _Rect = new Rectangle(left, top, width, height);
+            // The new rectangle is captured and the preview laid over it.
+            SaveSelection();
 
             Refresh();
             pictureBoxSelection.Refresh();
@@ -361,14 +367,16 @@ namespace Studio.Windows.ImageBox
             int imageHeight = pictureBoxMagnify.Height / 4;
             Bitmap magnify = PixEye.Snapshoot(
                 new Rectangle(e.X - imageWidth / 2, e.Y - imageHeight / 2, imageWidth, imageHeight));
+            if (null != pictureBoxMagnify.Image) pictureBoxMagnify.Image.Dispose();
             pictureBoxMagnify.Image = magnify;
 
             Color sampleColor = magnify.GetPixel(imageWidth / 2, imageHeight / 2);
             pictureBoxSample.BackColor = sampleColor;
             labelColor.Text = string.Format("Color ({0}, {1}, {2})", sampleColor.R, sampleColor.G, sampleColor.B);
 
-            // These boxes are overwritten on every mouse move, so typed values must be applied
-            // before the mouse moves over the form.
+            // These boxes are overwritten on every mouse move over the form, but not over the
+            // panel, where typed values are taken to the link that applies them.
+            if (sender == panelInfo) return;
             textBoxTop.Text = _Rect.Top.ToString();
             textBoxLeft.Text = _Rect.Left.ToString();
             textBoxWidth.Text = _Rect.Width.ToString();
@@ -409,6 +417,9 @@ namespace Studio.Windows.ImageBox
                 _Rect = Rectangle.Empty;
                 Refresh();
 
+                // The previous capture and preview are disposed once replaced; the background stays.
+                Bitmap oldSelection = _Selection;
+                Image oldPreview = pictureBoxSelection.Image;
                 _Selection = PixEye.Snapshoot(saveRect);
                 _Rect = saveRect;
 
@@ -429,6 +440,8 @@ namespace Studio.Windows.ImageBox
                     default:
                         break;
                 }
+                if (null != oldPreview && oldPreview != oldSelection) oldPreview.Dispose();
+                if (oldSelection != BackgroundImage) oldSelection.Dispose();
 
                 pictureBoxSelection.Size = _Rect.Size;
                 pictureBoxSelection.Location = _Rect.Location;

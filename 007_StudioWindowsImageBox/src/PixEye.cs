@@ -25,8 +25,8 @@ namespace Studio.Windows.ImageBox {
 
         public PixEye(PixEye Pix) {
             _Handle = Pix.Handle;
-            // The snapshot is cloned so the copy owns a separate bitmap.
-            _Snapshot = (Bitmap)Pix.Snapshot.Clone();
+            // The snapshot is cloned so the copy owns a separate bitmap; a null one stays null.
+            _Snapshot = null == Pix.Snapshot ? null : (Bitmap)Pix.Snapshot.Clone();
             _RelativeRect = new Rectangle(Pix.Location, Pix.Size);
             _Name = Pix.Name;
             _Value = Pix.Value;
@@ -51,6 +51,7 @@ namespace Studio.Windows.ImageBox {
 
         public PixEye(string Name, IntPtr Handle, Rectangle Rect, bool PositivePosition) {
             _Name = Name;
+            _Handle = Handle;
             this.Snapshoot(Handle, Rect, PositivePosition);
         }
 
@@ -99,7 +100,8 @@ namespace Studio.Windows.ImageBox {
         }
         public Bitmap SnapshotBlack {
             get {
-                return QuickThreshold((Bitmap)_Snapshot.Clone());
+                // QuickThreshold works on a copy of its own.
+                return QuickThreshold(_Snapshot);
             }
         }   
 
@@ -138,6 +140,9 @@ namespace Studio.Windows.ImageBox {
             WinAPI.BitBlt(hdc, 0, 0, Rect.Width, Rect.Height, _hdc, Rect.Left, Rect.Top, WinAPI.SRCCOPY);
             _g.ReleaseHdc();
             g.ReleaseHdc();
+            _g.Dispose();
+            g.Dispose();
+            WinAPI.DeleteDC(hd);
 
             return bmp;
         }
@@ -145,8 +150,8 @@ namespace Studio.Windows.ImageBox {
         public static Color Snapshoot(Point o) {
             // Only pixel (0,0) is read, which is the screen pixel at o.
             Rectangle r = new Rectangle(o.X, o.Y, o.X + 1, o.Y + 1);
-            Bitmap bit = PixEye.Snapshoot(r);
-            return bit.GetPixel(0, 0); ;
+            using (Bitmap bit = PixEye.Snapshoot(r))
+                return bit.GetPixel(0, 0); ;
         }
 
         public static Bitmap Snapshoot(IntPtr Handle) {
@@ -311,7 +316,8 @@ namespace Studio.Windows.ImageBox {
 
             BitmapData TargetData = T.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             BitmapData CurrentData = B.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            int bpp = GrayBox.BPP(T);
+            // Both are read as locked, 32-bit ARGB, whatever their own format.
+            int bpp = Image.GetPixelFormatSize(TargetData.PixelFormat) / 8;
             int d = 0;//像素差绝对值之和
             // Use an unsafe methods since these accesses are fast & allow easy indexing
             int offset = TargetData.Stride - (width * bpp);
@@ -374,7 +380,9 @@ namespace Studio.Windows.ImageBox {
         public static Bitmap QuickThreshold(Bitmap Bmp) {
 
             // Uses a fixed threshold of 122 on the average gray value, unlike AutoFitThreshold.
-            byte[,] binaryArray = GrayBox.BinaryArray((Bitmap)Bmp.Clone(), (byte)122, GrayBox.GrayMethod.Average);
+            byte[,] binaryArray;
+            using (Bitmap copy = (Bitmap)Bmp.Clone())
+                binaryArray = GrayBox.BinaryArray(copy, (byte)122, GrayBox.GrayMethod.Average);
             System.Drawing.Bitmap img5 = GrayBox.BinaryImage(binaryArray, Color.White, Color.Black);
             return img5;
         }

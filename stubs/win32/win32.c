@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows display (user32.dll and gdi32.dll): the six functions that
+ * Stand-in for the Windows display (user32.dll and gdi32.dll): the seven functions that
  * Studio.Windows.WinAPI imports, done on the X display (Xvfb here) through Xlib and libgdiplus.
  * Studio.Windows.dll.config maps user32.dll and gdi32.dll to this library under Mono.
  * Under Mono an HDC is a libgdiplus GpGraphics pointer, and a window handle an X window.
@@ -67,7 +67,7 @@ static void sync_windows(void)
     XSync(display, False);
 }
 
-/* The screen's device context: a graphics on the root window, made once. */
+/* The screen's device context: a graphics on the root window, made once until DeleteDC. */
 void *CreateDC(const char *driver, const char *device, const char *output, void *init)
 {
     static const GdiplusStartupInput input = { 1, NULL, 0, 0 };
@@ -78,6 +78,15 @@ void *CreateDC(const char *driver, const char *device, const char *output, void 
             || GdipCreateFromXDrawable_linux(DefaultRootWindow(display), display, &screen) != 0))
         screen = NULL;
     return screen;
+}
+
+/* Deletes the screen's device context; the next CreateDC makes it anew. */
+int DeleteDC(void *dc)
+{
+    if (!dc || dc != screen) return 0;
+    GdipDeleteGraphics(screen);
+    screen = NULL;
+    return 1;
 }
 
 /* Copies a block of the screen into the destination HDC; what lies off the screen stays black. */
