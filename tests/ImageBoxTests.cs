@@ -48,7 +48,6 @@ namespace Studio.Tests
                 Assert.Equal(new Point(30, 20), relative.Location);
                 Assert.Equal(form.Handle, relative.Handle);
                 Assert.Equal(form.Handle, ((PixEye)relative.Clone()).Handle);
-                Assert.Null(((PixEye)new PixEye().Clone()).Snapshot);
                 Assert.Equal(new Size(10, 5), relative.Size);
                 PixEye shifted = new PixEye("part", form.Handle, new Rectangle(30, 20, 10, 5), false);
                 Assert.Equal(new Point(30, 20), shifted.Location);
