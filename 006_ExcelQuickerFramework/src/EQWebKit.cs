@@ -46,10 +46,6 @@ namespace ExcelQuicker.Framework
 			// The application root, whatever its virtual path: "/", "/app" or "/a/b".
 			string appPath = "~";
 			
-			//Condense the path.
-			int index = path.IndexOf(appPath);
-			// Trims the directory to start at the application root.
-			path = path.Substring(index);
 			int count = 0;
 			string current = path;
 			// Counts the levels between the request directory and the application root, giving up
@@ -66,7 +62,7 @@ namespace ExcelQuicker.Framework
 				path = parent.FullName;
 			}
 			string result = fileName.ToLower();
-			index = HttpRuntime.AppDomainAppPath.TrimEnd('\\', '/').Length;
+			int index = HttpRuntime.AppDomainAppPath.TrimEnd('\\', '/').Length;
 			// Keeps the part of the file path below the application's folder, after one separator.
 			result = result.Substring(index + 1);
 
