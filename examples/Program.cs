@@ -36,7 +36,7 @@ namespace Studio.Examples
                     string site = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "web");
                     Console.WriteLine(PageHost.Create(site).Process("Report.aspx", ""));
                     return 0;
-                case "pick":    // pick: a window whose buttons open the pick dialogs of 007 and 003
+                case "pick":    // pick: a window whose buttons open the pick dialogs of Studio.Windows.ImageBox and Studio.Foundation.ImageBox
                     Application.Run(PickWindow());
                     return 0;
             }
