@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Studio.Windows.ImageBox;
 
@@ -19,7 +18,7 @@ namespace Studio.Foundation.ImageBox
 
         #endregion
 
-        #region Constances and Fields
+        #region Constants and Fields
 
         protected PickBoxCallBack _CallBack = null;
         /// <summary>
@@ -75,7 +74,7 @@ namespace Studio.Foundation.ImageBox
             // holds this whole-screen image.
             _Selection = PixEye.Snapshoot();
             this.BackgroundImage = _Selection;
-            // Set up the procesing cobboList
+            // Set up the processing comboBox
             comboBoxProcessing.Items.Clear();
             foreach (var item in Enum.GetNames(typeof(PickProcessing)))
                 comboBoxProcessing.Items.Add(item);
@@ -107,7 +106,7 @@ namespace Studio.Foundation.ImageBox
         /// </summary>
         private void PickBox_MouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == System.Windows.Forms.MouseButtons.Left)
+            if (e.Button == MouseButtons.Left)
             {
                 _StartPos = e.Location;
                 // start picking the content of a rect
@@ -126,7 +125,7 @@ namespace Studio.Foundation.ImageBox
                     _Action = PickActions.MOVING;
                 }
             }
-            else if (e.Button == System.Windows.Forms.MouseButtons.Right)
+            else if (e.Button == MouseButtons.Right)
             {
                 // Right click only clears a selection and never closes the overlay, unlike Escape.
                 if (Rectangle.Empty != _Rect)
@@ -211,14 +210,14 @@ namespace Studio.Foundation.ImageBox
         {
             // Form coordinates of the cursor, so the drag delta stays right after the panel has
             // moved.
-            MouseEventArgs EventArgs = new MouseEventArgs(e.Button, e.Clicks, e.X + panelInfo.Left, e.Y + panelInfo.Top, e.Delta);
-            UpdatePanel(sender, EventArgs);
+            MouseEventArgs formArgs = new MouseEventArgs(e.Button, e.Clicks, e.X + panelInfo.Left, e.Y + panelInfo.Top, e.Delta);
+            UpdatePanel(sender, formArgs);
             if (PickActions.MOVEPANEL == _Action)
             {
                 // moving the panel
-                panelInfo.Left += EventArgs.X - _StartPos.X;
-                panelInfo.Top += EventArgs.Y - _StartPos.Y;
-                _StartPos = EventArgs.Location;
+                panelInfo.Left += formArgs.X - _StartPos.X;
+                panelInfo.Top += formArgs.Y - _StartPos.Y;
+                _StartPos = formArgs.Location;
             }
             this.Refresh();
         }
@@ -262,20 +261,20 @@ namespace Studio.Foundation.ImageBox
             {
                 switch (e.KeyCode)
                 {
-                    case System.Windows.Forms.Keys.Up:
+                    case Keys.Up:
                         // Each arrow step moves the rectangle one pixel and grabs again at once.
                         _Rect.Y -= 1;
                         SaveSelection();
                         break;
-                    case System.Windows.Forms.Keys.Down:
+                    case Keys.Down:
                         _Rect.Y += 1;
                         SaveSelection();
                         break;
-                    case System.Windows.Forms.Keys.Left:
+                    case Keys.Left:
                         _Rect.X -= 1;
                         SaveSelection();
                         break;
-                    case System.Windows.Forms.Keys.Right:
+                    case Keys.Right:
                         _Rect.X += 1;
                         SaveSelection();
                         break;
@@ -315,7 +314,7 @@ namespace Studio.Foundation.ImageBox
             {
                 panelInfo.Visible = false;
                 pictureBoxSelection.Visible = false;
-                Rectangle Clone = _Rect;
+                Rectangle savedRect = _Rect;
                 _Rect = Rectangle.Empty;
                 this.Refresh();
                 // The previous grab and preview are let go once replaced; the background stays.
@@ -324,8 +323,8 @@ namespace Studio.Foundation.ImageBox
                 // Clear the frame, hide the panel and preview, and repaint before grabbing, so
                 // none of the overlay's own drawing is copied into the grab. The rectangle is put
                 // back right after.
-                _Selection = PixEye.Snapshoot(Clone);
-                _Rect = Clone;
+                _Selection = PixEye.Snapshoot(savedRect);
+                _Rect = savedRect;
                 switch ((PickProcessing)Enum.Parse(typeof(PickProcessing), comboBoxProcessing.Text))
                 {
                     case PickProcessing.None:
@@ -447,9 +446,9 @@ namespace Studio.Foundation.ImageBox
             if (null != pictureBoxMagnify.Image) pictureBoxMagnify.Image.Dispose();
             pictureBoxMagnify.Image = BackMagnify;
             // Color in rectangle center
-            Color AvgColor = BackMagnify.GetPixel(MX / 2, MY / 2);
-            pictureBoxSample.BackColor = AvgColor;
-            labelColor.Text = String.Format("Color ({0}, {1}, {2})", AvgColor.R, AvgColor.G, AvgColor.B);
+            Color sampleColor = BackMagnify.GetPixel(MX / 2, MY / 2);
+            pictureBoxSample.BackColor = sampleColor;
+            labelColor.Text = String.Format("Color ({0}, {1}, {2})", sampleColor.R, sampleColor.G, sampleColor.B);
             // Update Rect Info, but not from the panel itself, where values being typed are
             // taken to the link
             if (sender == panelInfo) return;
