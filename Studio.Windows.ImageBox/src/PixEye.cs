@@ -2,9 +2,7 @@ namespace Studio.Windows.ImageBox {
     using System;
     using System.Drawing;
     using System.Drawing.Imaging;
-    using Microsoft.Win32;
     using System.Windows.Forms;
-    using System.Drawing.Drawing2D;
     using System.Threading;
 
 
@@ -42,7 +40,7 @@ namespace Studio.Windows.ImageBox {
             _RelativeRect = Rectangle.Empty;
         }
 
-        public PixEye(System.Drawing.Rectangle Rect) {
+        public PixEye(Rectangle Rect) {
             // No window handle is kept, so Location is in screen coordinates.
             _Handle = IntPtr.Zero;
             _Snapshot = PixEye.Snapshoot(Rect);
@@ -127,7 +125,7 @@ namespace Studio.Windows.ImageBox {
             // Zero or negative sizes become 1 so the Bitmap can still be created.
             if (0 >= Rect.Width) Rect.Width = 1;
             if (0 >= Rect.Height) Rect.Height = 1;
-            IntPtr hd = WinAPI.CreateDC("DISPLAY", null, null, (IntPtr)0x0);
+            IntPtr hd = WinAPI.CreateDC("DISPLAY", null, null, IntPtr.Zero);
             Graphics g = Graphics.FromHdc(hd);
             Bitmap bmp = new Bitmap(Rect.Width, Rect.Height, g);
             Graphics _g = Graphics.FromImage(bmp);
@@ -151,7 +149,7 @@ namespace Studio.Windows.ImageBox {
             // Only pixel (0,0) is read, which is the screen pixel at o.
             Rectangle r = new Rectangle(o.X, o.Y, o.X + 1, o.Y + 1);
             using (Bitmap bit = PixEye.Snapshoot(r))
-                return bit.GetPixel(0, 0); ;
+                return bit.GetPixel(0, 0);
         }
 
         public static Bitmap Snapshoot(IntPtr Handle) {
@@ -301,21 +299,20 @@ namespace Studio.Windows.ImageBox {
 
             // With an empty overlap this is 0/0, giving NaN, and every Similar call then returns
             // false.
-            float Similarity = 1 - (float)TotalDiff / (width * height);
-            return Similarity; 
+            return 1 - TotalDiff / (width * height);
         }
 
         /// <summary>
         /// Compares only the first byte of each pixel, so it suits gray images whose channels are
-        /// equal. The row padding is taken from T's stride and applied to both images. Example: a
+        /// equal. The row padding is taken from Target's stride and applied to both images. Example: a
         /// 2x2 overlap with d = 102 gives 1 - 102 / (4 * 255) = 0.9.
         /// </summary>
-        public unsafe static float SimilarityGray(Bitmap T,Bitmap B) {
-            int width = Math.Min(T.Width, B.Width);
-            int height = Math.Min(T.Height, B.Height);
+        public unsafe static float SimilarityGray(Bitmap Target,Bitmap Current) {
+            int width = Math.Min(Target.Width, Current.Width);
+            int height = Math.Min(Target.Height, Current.Height);
 
-            BitmapData TargetData = T.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            BitmapData CurrentData = B.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData TargetData = Target.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData CurrentData = Current.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             // Both are read as locked, 32-bit ARGB, whatever their own format.
             int bpp = Image.GetPixelFormatSize(TargetData.PixelFormat) / 8;
             int d = 0;//像素差绝对值之和
@@ -332,8 +329,8 @@ namespace Studio.Windows.ImageBox {
                 Targetbyte += offset;
                 Currentbyte += offset;
             }
-            T.UnlockBits(TargetData);
-            B.UnlockBits(CurrentData);
+            Target.UnlockBits(TargetData);
+            Current.UnlockBits(CurrentData);
             return 1 - ((float)d /(width * height * 255));
         }
 
@@ -382,9 +379,8 @@ namespace Studio.Windows.ImageBox {
             // Uses a fixed threshold of 122 on the average gray value, unlike AutoFitThreshold.
             byte[,] binaryArray;
             using (Bitmap copy = (Bitmap)Bmp.Clone())
-                binaryArray = GrayBox.BinaryArray(copy, (byte)122, GrayBox.GrayMethod.Average);
-            System.Drawing.Bitmap img5 = GrayBox.BinaryImage(binaryArray, Color.White, Color.Black);
-            return img5;
+                binaryArray = GrayBox.BinaryArray(copy, 122, GrayBox.GrayMethod.Average);
+            return GrayBox.BinaryImage(binaryArray, Color.White, Color.Black);
         }
     }
 }
