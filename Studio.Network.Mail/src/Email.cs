@@ -42,7 +42,7 @@ namespace Studio.Network.Mail
         #endregion
 
         #region PUBLIC PROPERTIES
-        public Studio.Network.Mail.EmailAddress Sender
+        public EmailAddress Sender
         {
             get { return _sender; }
             set { _sender = value; }
@@ -102,9 +102,9 @@ namespace Studio.Network.Mail
         /// </summary>
         public Email()
         {
-            _cc = new System.Collections.Generic.List<EmailAddress>();
-            _bcc = new System.Collections.Generic.List<EmailAddress>();
-            _to = new System.Collections.Generic.List<EmailAddress>();
+            _cc = new List<EmailAddress>();
+            _bcc = new List<EmailAddress>();
+            _to = new List<EmailAddress>();
         }
         #endregion
 

@@ -55,9 +55,8 @@ namespace Studio.Network.Mail
                 string pattern = EMAIL_PATTERN;
                 if (pattern.StartsWith(@"^[")) pattern = pattern.Remove(0, 2);
                 if (pattern.EndsWith(@"$")) pattern = pattern.Substring(0, pattern.Length - 1);
-                string temp = string.Format(@"<[{0}>", pattern);
-                Regex r = new Regex(temp);
-                Match m = System.Text.RegularExpressions.Regex.Match(address, temp);
+                string bracketedPattern = string.Format(@"<[{0}>", pattern);
+                Match m = Regex.Match(address, bracketedPattern);
                 if (m.Length <= 0) throw new ArgumentException();
                 _address = m.Value.Trim("<>".ToCharArray());
                 _displayName = address.Replace(m.Value, "").Trim(" \r\n\t".ToCharArray());
