@@ -112,7 +112,6 @@ namespace Studio.Network.WebEngine
             // once per document and reused while its element id is present.
             InjectJSONParser();
 
-            HtmlElement jsonNode = Document.GetElementById(ELEMENT_ID_JSON);
             // The value is read by having the page itself serialize varName with JSON.stringify
             // and write the text into the span, so varName is any script expression and is
             // inserted without escaping.
