@@ -9,6 +9,6 @@ namespace Studio.Windows
         /// Marshalled inline as exactly 50 records, so the array needs 50 elements.
         /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=50)]
-        public Studio.Windows.CHANGES_RECORD[] pointrect;
+        public CHANGES_RECORD[] pointrect;
     }
 }

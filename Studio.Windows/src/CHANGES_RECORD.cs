@@ -6,9 +6,9 @@ namespace Studio.Windows
     public struct CHANGES_RECORD
     {
         public uint type;
-        public Studio.Windows.RECT rect;
-        public Studio.Windows.RECT origrect;
-        public Studio.Windows.POINT point;
+        public RECT rect;
+        public RECT origrect;
+        public POINT point;
         public uint color;
         public uint refcolor;
     }
