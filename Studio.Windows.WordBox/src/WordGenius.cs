@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
+using Studio.Windows.IDictImporter;
 using Studio.Windows.WordBox.Properties;
 using System.IO;
 
@@ -14,7 +15,7 @@ namespace Studio.Windows.WordBox
         private static readonly string ImporterClass = ImporterAssembly + @"." + Settings.Default.ImporterClass;
 
         private KeyTree<int> _WordTree;
-        private Studio.Windows.IDictImporter.IImporter _DictImporter;
+        private IImporter _DictImporter;
         private IList<string> _WordList;
 
         public KeyTree<int> WordTree { get { return _WordTree; } set { _WordTree = value; } }
@@ -26,7 +27,7 @@ namespace Studio.Windows.WordBox
             _WordTree = new KeyTree<int>();
             // The importer type is resolved by name from settings at construction; if the assembly
             // or class cannot be found this throws or yields null.
-            _DictImporter = (Studio.Windows.IDictImporter.IImporter)Assembly.Load(ImporterAssembly).CreateInstance(ImporterClass);
+            _DictImporter = (IImporter)Assembly.Load(ImporterAssembly).CreateInstance(ImporterClass);
         }
 
         // 读取词典以建立关键码树
@@ -45,8 +46,8 @@ namespace Studio.Windows.WordBox
         // 跳进WordTree进行判定
         public bool Recognize(string Word)
         {
-            int temp = 0;
-            return _WordTree.Recognize(Word, ref temp);
+            int data = 0;
+            return _WordTree.Recognize(Word, ref data);
         }
 
         // 跳进WordTree进行穷举判定
@@ -68,16 +69,16 @@ namespace Studio.Windows.WordBox
             if (SubTree.Root.IsLeaf) ResultList.Add(Word);
             for (int i = 0; i < Permutation.Length; i++)
             {
-                char Tempchar = Permutation[i];
+                char letter = Permutation[i];
                 // Skips a letter already tried at an earlier position, so repeated letters such as
                 // "EEL" do not yield duplicate results.
-                if (Permutation.Substring(0, i).Contains(Tempchar.ToString())) continue;
-                if (null != SubTree.Root[Tempchar])
+                if (Permutation.Substring(0, i).Contains(letter.ToString())) continue;
+                if (null != SubTree.Root[letter])
                 {
                     // Word is shared across all recursion levels by ref; each level appends one
                     // letter before descending and the callee trims it on return.
-                    Word += Tempchar.ToString().ToUpper();
-                    RecognizeRecursion(Permutation.Remove(i, 1), new KeyTree<int>(SubTree.Root[Tempchar]), ref ResultList, ref Word);
+                    Word += letter.ToString().ToUpper();
+                    RecognizeRecursion(Permutation.Remove(i, 1), new KeyTree<int>(SubTree.Root[letter]), ref ResultList, ref Word);
                 }
             }
             // Undoes the letter the caller appended, restoring Word for the caller's next sibling
@@ -89,18 +90,18 @@ namespace Studio.Windows.WordBox
         // 原版词典文本
         public bool Save(string PathName, int MinLength, int MaxLength, out Exception e)
         {
-            StreamWriter stwrt = null;
+            StreamWriter writer = null;
             try
             {
                 // FileMode.Create truncates an existing file; ASCII encoding turns any non-ASCII
                 // character into '?'.
                 FileStream WriteStream = new FileStream(PathName, FileMode.Create, FileAccess.Write, FileShare.Read);
-                stwrt = new StreamWriter(WriteStream, Encoding.ASCII);
+                writer = new StreamWriter(WriteStream, Encoding.ASCII);
                 foreach (var word in WordList)
                 {
                     // Only words with length inside [MinLength, MaxLength] inclusive are written;
                     // the in-memory list is unchanged.
-                    if (word.Length >= MinLength && word.Length <= MaxLength) stwrt.WriteLine(word);
+                    if (word.Length >= MinLength && word.Length <= MaxLength) writer.WriteLine(word);
                 }
                 e = null;
                 return true;
@@ -112,23 +113,23 @@ namespace Studio.Windows.WordBox
             }
             finally
             {
-                if (null != stwrt) stwrt.Close();
+                if (null != writer) writer.Close();
             }
         }
 
         // 从文本文件读取数据
         public bool Load(string PathName, int MinLength, int MaxLength, out Exception e)
         {
-            StreamReader stred = null;
+            StreamReader reader = null;
             try
             {
-                stred = new StreamReader(PathName, Encoding.ASCII);
+                reader = new StreamReader(PathName, Encoding.ASCII);
                 // The list is replaced before reading; if reading fails partway, the partial list
                 // remains and the tree is not rebuilt.
                 _WordList = new List<string>();
-                while (!stred.EndOfStream)
+                while (!reader.EndOfStream)
                 {
-                    string str = stred.ReadLine();
+                    string str = reader.ReadLine();
                     if (str.Length >= MinLength && str.Length <= MaxLength) _WordList.Add(str);
                 }
                 BuildKeyTree(false);
@@ -142,7 +143,7 @@ namespace Studio.Windows.WordBox
             }
             finally
             {
-                if (null != stred) stred.Close();
+                if (null != reader) reader.Close();
             }
         }
 
