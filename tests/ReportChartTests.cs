@@ -123,7 +123,7 @@ namespace Studio.Tests
             pivot["Region"].PivotTableSelectionMode = EQPivotTableSelectionMode.LabelOnly;
             pivot["Region"].Subtotals.Sum = true;
             EQRangeStyle bold = new EQRangeStyle();
-            bold.Bond = true;
+            bold.Bold = true;
             pivot["Region"].Style = bold;
             pivot["Sales"].PivotTableSelectionMode = EQPivotTableSelectionMode.All;
             pivot.Chart = new EQPivotChart();
@@ -243,7 +243,7 @@ namespace Studio.Tests
             EQPivotTable pivot = ByRegion(new EQPivotTable("Named", new[] { "Product", "Area", "Amount", "Expense" }, Sales(), 2, 1));
             pivot["Region"].PivotTableSelectionMode = EQPivotTableSelectionMode.LabelOnly;
             EQRangeStyle bold = new EQRangeStyle();
-            bold.Bond = true;
+            bold.Bold = true;
             pivot["Region"].Style = bold;
             sheet.Add(pivot);
             app.Add(sheet);

@@ -136,7 +136,7 @@ namespace ExcelQuicker.Framework
 			excelFileName								= EQKit.ChangeDuplicateFileName(excelFileName);
 
 			AddOutputFile(excelFileName, EQReportFormat.Excel);
-			mExcelFileName								= EQKit.ChangeSubfix(excelFileName, ".xls");
+			mExcelFileName								= EQKit.ChangeSuffix(excelFileName, ".xls");
 		}
 
 		/// <summary>
@@ -160,7 +160,7 @@ namespace ExcelQuicker.Framework
 			convertedFileName								= EQKit.ChangeDuplicateFileName(convertedFileName);
 
 			mOutputFileList.Add(format, convertedFileName);
-			mExcelFileName									= EQKit.ChangeSubfix(convertedFileName, ".xls");
+			mExcelFileName									= EQKit.ChangeSuffix(convertedFileName, ".xls");
 		}
 
 		/// <summary>

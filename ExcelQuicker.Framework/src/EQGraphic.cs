@@ -14,8 +14,8 @@ namespace ExcelQuicker.Framework
         /// <summary>
         /// Default chart size is 320 by 240 points.
         /// </summary>
-        private float mWidth = (float)320;
-        private float mHeight = (float)240;
+        private float mWidth = 320F;
+        private float mHeight = 240F;
         private int mTop;
         private int mLeft;
 

@@ -145,7 +145,7 @@ namespace ExcelQuicker.Framework
 			return objStringBuilder.ToString();
 		}
 
-		public static string ChangeSubfix(string fileName , string extension)
+		public static string ChangeSuffix(string fileName , string extension)
 		{
 			string rv = Path.GetFileNameWithoutExtension(fileName) + extension;
 			// A name without a directory stays without one.
@@ -175,17 +175,17 @@ namespace ExcelQuicker.Framework
 			switch(format)
 			{
 				case EQReportFormat.Excel:
-					return EQKit.ChangeSubfix(fileName , ".xls");
+					return EQKit.ChangeSuffix(fileName , ".xls");
 				case EQReportFormat.HTML:
-					return EQKit.ChangeSubfix(fileName , ".htm");
+					return EQKit.ChangeSuffix(fileName , ".htm");
 				case EQReportFormat.Spreadsheet:
 					// The Spreadsheet format keeps the directory and adds "OWC.htm" to the bare
 					// name: C:\r\a.xls becomes C:\r\aOWC.htm.
-					return EQKit.ChangeSubfix(fileName , @"OWC.htm");
+					return EQKit.ChangeSuffix(fileName , @"OWC.htm");
 			}
 
 			// Formats not listed above fall back to ".xls".
-			return EQKit.ChangeSubfix(fileName , ".xls");
+			return EQKit.ChangeSuffix(fileName , ".xls");
 		}
 
 

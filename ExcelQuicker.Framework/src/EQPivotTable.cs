@@ -191,10 +191,10 @@ namespace ExcelQuicker.Framework
 		private int GetFieldCount(Excel.XlPivotFieldOrientation type)
 		{
 			int retFieldCount = 0;
-			IEnumerator enumator = this.FieldCollection.GetEnumerator();
-			while(enumator.MoveNext())
+			IEnumerator enumerator = this.FieldCollection.GetEnumerator();
+			while(enumerator.MoveNext())
 			{
-				EQPivotField objEQPivotField = enumator.Current as EQPivotField;
+				EQPivotField objEQPivotField = enumerator.Current as EQPivotField;
 				if (objEQPivotField.PivotFieldOrientation == type)
 				{
 					retFieldCount++;
@@ -345,10 +345,10 @@ namespace ExcelQuicker.Framework
 		{
 			// Excel adds each field after those already given its orientation, so fields are given
 			// theirs in ascending Priority; fields of equal Priority keep their column order.
-			IEnumerator enumator = this.FieldCollection.OrderBy(field => field.Priority).GetEnumerator();
-			while(enumator.MoveNext())
+			IEnumerator enumerator = this.FieldCollection.OrderBy(field => field.Priority).GetEnumerator();
+			while(enumerator.MoveNext())
 			{
-				EQPivotField objField = enumator.Current as EQPivotField;
+				EQPivotField objField = enumerator.Current as EQPivotField;
 				Excel.PivotField objXlPivotField = objPivotTable.PivotFields(
 					this.PivotFieldHeaders[Array.IndexOf(this.TableColumnsName, objField.PivotFieldName)]) as Excel.PivotField;
 				objXlPivotField.Orientation = objField.PivotFieldOrientation;

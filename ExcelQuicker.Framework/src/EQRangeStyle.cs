@@ -9,7 +9,7 @@ namespace ExcelQuicker.Framework
 	[Serializable]
 	public class EQRangeStyle : EQStyleBase
 	{
-		private EQBool mBond = EQBool.Default;
+		private EQBool mBold = EQBool.Default;
 		private int mSize = DefaultInt;
 		private string mFamily = "";
 		private int mColor = DefaultInt;
@@ -18,10 +18,10 @@ namespace ExcelQuicker.Framework
 		/// <summary>
 		/// 粗体
 		/// </summary>
-		public bool Bond
+		public bool Bold
 		{
-			get { return EQKit.ToBool(this.mBond); }
-			set { this.mBond = EQKit.ToEQBool(value); }
+			get { return EQKit.ToBool(this.mBold); }
+			set { this.mBold = EQKit.ToEQBool(value); }
 		}
 
 		/// <summary>
@@ -73,9 +73,9 @@ namespace ExcelQuicker.Framework
 		/// </summary>
 		protected internal void Output(Excel.Font objFont, Excel.Interior objInterior, Excel.Range objRange)
 		{
-			if (this.mBond != EQBool.Default)
+			if (this.mBold != EQBool.Default)
 			{
-				objFont.Bold = this.Bond;
+				objFont.Bold = this.Bold;
 			}
 			if (this.mSize != DefaultInt)
 			{

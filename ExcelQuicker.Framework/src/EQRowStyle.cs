@@ -32,12 +32,12 @@ namespace ExcelQuicker.Framework
 
 		protected internal override void Output(Excel.Worksheet objWorksheet)
 		{
-			System.Collections.IEnumerator enumator = mRowsCollection.GetEnumerator();
-			while(enumator.MoveNext())
+			System.Collections.IEnumerator enumerator = mRowsCollection.GetEnumerator();
+			while(enumerator.MoveNext())
 			{
-				int key = (enumator.Current as EQDualValue).Key;
+				int key = (enumerator.Current as EQDualValue).Key;
 				EQStyleBase objEQStyleBase 
-					= (EQStyleBase)(enumator.Current as EQDualValue).Value;
+					= (EQStyleBase)(enumerator.Current as EQDualValue).Value;
 				// Rows[key] selects the entire worksheet row, so the style spans every column.
 				Excel.Range objRange = (Excel.Range)objWorksheet.Rows[key, Missing];
 				objEQStyleBase.Output(objRange);

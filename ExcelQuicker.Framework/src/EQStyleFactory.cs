@@ -115,7 +115,7 @@ namespace ExcelQuicker.Framework
 			get{
 				if(mReportTitleStyle0==null){
 					mReportTitleStyle0=new EQRangeStyle();
-					mReportTitleStyle0.Bond=true;
+					mReportTitleStyle0.Bold=true;
 					mReportTitleStyle0.Size=20;
 					mReportTitleStyle0.Family="Arial";
 					mReportTitleStyle0.Color=1;
@@ -131,7 +131,7 @@ namespace ExcelQuicker.Framework
 			get{
 				if(mReportTitleStyle1==null){
 					mReportTitleStyle1=new EQRangeStyle();
-					mReportTitleStyle1.Bond=true;
+					mReportTitleStyle1.Bold=true;
 					mReportTitleStyle1.Size=20;
 					mReportTitleStyle1.Family="Times New Roman";
 					mReportTitleStyle1.Color=1;
@@ -147,7 +147,7 @@ namespace ExcelQuicker.Framework
 			get{
 				if(mReportTitleStyle2==null){
 					mReportTitleStyle2=new EQRangeStyle();
-					mReportTitleStyle2.Bond=true;
+					mReportTitleStyle2.Bold=true;
 					mReportTitleStyle2.Size=24;
 					mReportTitleStyle2.Family="Arial";
 					mReportTitleStyle2.Color=1;
@@ -163,7 +163,7 @@ namespace ExcelQuicker.Framework
 			get{
 				if(mReportTitleStyle3==null){
 					mReportTitleStyle3=new EQRangeStyle();
-					mReportTitleStyle3.Bond=true;
+					mReportTitleStyle3.Bold=true;
 					mReportTitleStyle3.Size=24;
 					mReportTitleStyle3.Family="Times New Roman";
 					mReportTitleStyle3.Color=1;
@@ -236,11 +236,11 @@ namespace ExcelQuicker.Framework
 		/// <summary>
 		/// 创建表格栏目名称的修饰.
 		/// </summary>
-	  public static EQRangeStyle GreateTableHeaderStyle(EQRangeStyle style){
+	  public static EQRangeStyle CreateTableHeaderStyle(EQRangeStyle style){
 			// The caller's style is copied, so shared factory styles can be passed in without
 			// being changed. The result is bold with colour index 15.
 			EQRangeStyle RangeStyle=style.Copy() as EQRangeStyle;
-			RangeStyle.Bond=true;
+			RangeStyle.Bold=true;
 			RangeStyle.BackColor=15;
 			return RangeStyle;
 		}

@@ -25,7 +25,6 @@ namespace ExcelQuicker.Framework
 		//Directly open the HTML report.
 		public static void ShowHTMLReport(string fileName)
 		{
-			HttpResponse objResponse = HttpContext.Current.Response;
 			string relativeFileName = GetRelativeFileName(fileName);
 			OpenIEWindow(relativeFileName);
 		}
@@ -180,10 +179,10 @@ namespace ExcelQuicker.Framework
 				files = new string[retFiles.Count];
 				
 				int count = 0;
-				System.Collections.IEnumerator enumator = retFiles.GetEnumerator();
-				while(enumator.MoveNext())
+				System.Collections.IEnumerator enumerator = retFiles.GetEnumerator();
+				while(enumerator.MoveNext())
 				{
-					files[count++] = enumator.Current.ToString();
+					files[count++] = enumerator.Current.ToString();
 				}
 				return true;
 			}

@@ -24,7 +24,7 @@ void Page_Load(object sender, EventArgs e)
     report.AddOutputFile(fileName, EQReportFormat.HTML);
     EQWorksheet sheet = new EQWorksheet("Sales");
     EQTable table = new EQTable(sales, 1, 1);
-    table.AddHeader(new string[] { "Region", "Sales" }, EQStyleFactory.GreateTableHeaderStyle(EQStyleFactory.CommonTextStyle1));
+    table.AddHeader(new string[] { "Region", "Sales" }, EQStyleFactory.CreateTableHeaderStyle(EQStyleFactory.CommonTextStyle1));
     table.SetColumnDataType("Sales", EQType.General);
     table.AddStyle(EQStyleFactory.BlackAndGrayBorder);
     EQColumnChart chart = new EQColumnChart(EQColumnChartType.ColumnClustered);
