@@ -41,7 +41,7 @@ namespace ExcelQuicker.Framework
             }
             //添加多个系列
             Excel.SeriesCollection iSeriesCollection = (chart.SeriesCollection(Missing) as Excel.SeriesCollection);
-            for (i = 0; i < this.DataColumnIndexs.Count; i++)
+            for (i = 0; i < this.DataColumnIndexes.Count; i++)
             {
                 iSeriesCollection.NewSeries();
             }
@@ -54,7 +54,7 @@ namespace ExcelQuicker.Framework
             //为各个系列赋值
             //X轴
             int j = 0;
-            IDictionaryEnumerator iDictionaryEnumerator = this.DataColumnIndexs.GetEnumerator();
+            IDictionaryEnumerator iDictionaryEnumerator = this.DataColumnIndexes.GetEnumerator();
             while (iDictionaryEnumerator.MoveNext())
             {
                 int key = (int)iDictionaryEnumerator.Key;

@@ -11,7 +11,7 @@ namespace ExcelQuicker.Framework
         /// Keys are table column indexes and values are series names; the Hashtable does not keep
         /// insertion order, so series order may differ from the order added.
         /// </summary>
-        private Hashtable mDataColumnIndexs = new Hashtable();
+        private Hashtable mDataColumnIndexes = new Hashtable();
         public int LabelColumnIndex
         {
             set
@@ -23,11 +23,11 @@ namespace ExcelQuicker.Framework
                 return mLabelColumnIndex;
             }
         }
-        protected Hashtable DataColumnIndexs
+        protected Hashtable DataColumnIndexes
         {
             get
             {
-                return mDataColumnIndexs;
+                return mDataColumnIndexes;
             }
         }
 
@@ -37,8 +37,8 @@ namespace ExcelQuicker.Framework
         public void AddDataColumnIndex(int index, string text)
         {
             // Duplicate indexes are ignored, keeping the first name given.
-            if (!mDataColumnIndexs.ContainsKey(index))
-                mDataColumnIndexs.Add(index, text);
+            if (!mDataColumnIndexes.ContainsKey(index))
+                mDataColumnIndexes.Add(index, text);
         }
         /// <summary>
         /// 设置数据列
@@ -46,23 +46,23 @@ namespace ExcelQuicker.Framework
         public void SetDataColumnIndex(int index, string text)
         {
             // Only renames an existing entry; an unknown index is ignored rather than added.
-            if (mDataColumnIndexs.ContainsKey(index))
-                mDataColumnIndexs[index] = text;
+            if (mDataColumnIndexes.ContainsKey(index))
+                mDataColumnIndexes[index] = text;
         }
         /// <summary>
         /// 移除数据列
         /// </summary>
         public void RemoveAt(int index)
         {
-            if (mDataColumnIndexs.ContainsKey(index))
-                mDataColumnIndexs.Remove(index);
+            if (mDataColumnIndexes.ContainsKey(index))
+                mDataColumnIndexes.Remove(index);
         }
         /// <summary>
         /// 移除数据列
         /// </summary>
         public void Remove()
         {
-            mDataColumnIndexs.Clear();
+            mDataColumnIndexes.Clear();
         }
         /// <summary>
         /// 将相关表格和本对象进行绑定
@@ -78,7 +78,7 @@ namespace ExcelQuicker.Framework
             {
                 throw new EQException("EQ1033", base.GetType().ToString(), mLabelColumnIndex.ToString(EQKit.ObjNumberFormatInfo), i.ToString(EQKit.ObjNumberFormatInfo));
             }
-            IDictionaryEnumerator iDictionaryEnumerator = mDataColumnIndexs.GetEnumerator();
+            IDictionaryEnumerator iDictionaryEnumerator = mDataColumnIndexes.GetEnumerator();
             while (iDictionaryEnumerator.MoveNext())
             {
                 int num = (int)iDictionaryEnumerator.Key;

@@ -146,18 +146,18 @@ namespace ExcelQuicker.Framework
 
 		public void AddHeader(string[] headerText)
 		{
-			EQTableHeader etr = new EQTableHeader();
-			etr.Add(headerText);
-			this.AddHeader(etr);
+			EQTableHeader header = new EQTableHeader();
+			header.Add(headerText);
+			this.AddHeader(header);
 		}
 
 		public void AddHeader(string[] headerText , EQRangeStyle objEQRangeStyle)
 		{
-			EQTableHeader etr = new EQTableHeader();
+			EQTableHeader header = new EQTableHeader();
 			EQStyleBaseCollection styles = new EQStyleBaseCollection();
 			styles.Add(objEQRangeStyle);
-			etr.Add(headerText , styles);
-			this.AddHeader(etr);
+			header.Add(headerText , styles);
+			this.AddHeader(header);
 		}
 
 		public override EQChart Chart
